@@ -1,0 +1,21 @@
+using UnityEngine;
+using Boo.Lang.Runtime;
+using System;
+
+[System.Serializable]
+public class CameraCulling : MonoBehaviour {
+	public CameraCulling() {
+	}
+	public virtual void Start() {
+		// Unity expects one entry per layer; zero keeps the camera's far plane for that layer.
+		float[] distances = new float[32];
+		// Layers 22 to 25 get growing cull distances: 20, 30, 45, 65.
+		distances[22] = (float)20;
+		distances[23] = (float)30;
+		distances[24] = (float)45;
+		distances[25] = (float)65;
+		((Component)(this)).GetComponent<Camera>().layerCullDistances = distances;
+	}
+	public virtual void Main() {
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using Boo.Lang.Runtime;
+using System;
+
+/// <summary>
+/// Component with no behaviour; empty callbacks run each frame and do nothing.
+/// </summary>
+[System.Serializable]
+public class GUIbuttons : MonoBehaviour {
+	public GUIbuttons() {
+	}
+	public virtual void Start() {
+	}
+	public virtual void Update() {
+	}
+	public virtual void OnGUI() {
+	}
+	public virtual void Main() {
+	}
+}

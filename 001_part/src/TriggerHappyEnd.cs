@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TriggerHappyEnd : MonoBehaviour
+{
+public bool HappyEndingStart;
+public TriggerHappyEnd()
+{
+}
+public virtual void Start()
+{
+}
+/// <summary>
+/// Any collider entering sets the flag, and nothing here ever clears it.
+/// </summary>
+public virtual void OnTriggerEnter(UnityEngine.Collider collision)
+{
+this.HappyEndingStart = true;
+}
+public virtual void Main()
+{
+}
+}

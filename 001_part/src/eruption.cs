@@ -1,0 +1,14 @@
+using UnityEngine;
+using Boo.Lang.Runtime;
+using System;
+
+/// <summary>
+/// Component with no behaviour; Main and the constructor do nothing when attached.
+/// </summary>
+[System.Serializable]
+public class eruption : MonoBehaviour {
+	public eruption() {
+	}
+	public virtual void Main() {
+	}
+}

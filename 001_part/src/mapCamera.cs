@@ -1,0 +1,18 @@
+using UnityEngine;
+using Boo.Lang.Runtime;
+using System;
+
+/// <summary>
+/// Component with no behaviour; empty callbacks run each frame and do nothing.
+/// </summary>
+[System.Serializable]
+public class mapCamera : MonoBehaviour {
+	public mapCamera() {
+	}
+	public virtual void Start() {
+	}
+	public virtual void Update() {
+	}
+	public virtual void Main() {
+	}
+}

@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class wrongwaytrigger : MonoBehaviour
+{
+public wrongwaytrigger()
+{
+}
+/// <summary>
+/// Any collider entering enables the Point on this object. This throws if no Point is attached, and
+/// nothing here disables it.
+/// </summary>
+public virtual void OnTriggerEnter(UnityEngine.Collider collision)
+{
+((Behaviour)((Point)this.gameObject.GetComponent(typeof(Point)))).enabled = true;
+}
+public virtual void Main()
+{
+}
+}
