@@ -6,7 +6,7 @@ using System;
 /// Component with no behaviour; Main and the constructor do nothing when attached.
 /// </summary>
 [System.Serializable]
-public class CameraRelativeControl : MonoBehaviour {
+public partial class CameraRelativeControl : MonoBehaviour {
 	public CameraRelativeControl() {
 	}
 	public virtual void Main() {

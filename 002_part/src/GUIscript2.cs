@@ -132,7 +132,7 @@ public class GUIscript2 : MonoBehaviour
 	
 	public CameraFilterPack_Color_GrayScale CamF_grayscale;
 	public countdownTimer25min _countdownTimer25min;
-	public menuSounds _menuSounds;
+	public menuSoundController _menuSounds;
 	public GPautentication _GPautenticationWeapons;
 	public static GUIscript2 Instance;
 	

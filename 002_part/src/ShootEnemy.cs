@@ -80,7 +80,7 @@ public class ShootEnemy : MonoBehaviour {
 				
 				// Taps are ignored unless Time.timeScale is exactly 1, so a paused or slowed game
 				// cannot fire.
-				if (Physics.Raycast(ray, out hit, mylayermask) && (_EnemySightScript.isMazeVisible == true) && (Time.timeScale == 1.0f)) {
+				if (Physics.Raycast(ray, out hit, Mathf.Infinity, mylayermask) && (_EnemySightScript.isMazeVisible == true) && (Time.timeScale == 1.0f)) {
 
 
 					//-----------------------------

@@ -35,7 +35,7 @@ public class animEnemy : MonoBehaviour {
 	/// <summary>
 	/// Grows by one per Tulsgorn_Change_Healthbar call and is never reset here.
 	/// </summary>
-	private float HitEnemyNumber; // amount of enemy hit to check if he ded
+	private int HitEnemyNumber; // amount of enemy hit to check if he ded
 
 	public Rigidbody projectileBoss;
 	public Transform shotPosBoss;

@@ -8,8 +8,10 @@ public class animationsMaze : MonoBehaviour {
 	public AnimationClip run;
 	public AnimationClip idle;
 	public AnimationClip jump;
+	public AnimationClip fall;
 
 	bool isOffGround; // is in air or can jump
+	int hitMazeNumber; // hits taken since the start or the last continue; the sixth is the death
 
 	// States of animations
 
@@ -83,5 +85,24 @@ public class animationsMaze : MonoBehaviour {
 
 		}
 
+	}
+
+	// An enemy's shot or melee blow: one more hit, shown on the health bar.
+	public void Maze_Hit () {
+		hitMazeNumber++;
+		GUIscript2.Instance.Healthbar (hitMazeNumber);
+	}
+
+	public void Maze_Hit_Melee () {
+		Maze_Hit ();
+	}
+
+	public void Maze_Hit_Ground () {
+		anim2.CrossFade ("fall", 0.2f, PlayMode.StopAll);
+	}
+
+	public void Maze_Continue_After_Death () {
+		hitMazeNumber = 0;
+		anim2.CrossFade ("idle", 0.2f, PlayMode.StopAll);
 	}
 }

@@ -62,6 +62,10 @@ public class checkForApk : MonoBehaviour
             catch (Exception)
             {
             }
+            if (launchIntent != null)
+            {
+                break;
+            }
         }
 
         if (launchIntent != null)

@@ -16,7 +16,7 @@ public class zapadnia : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-        transform.position = new Vector3(transform.position.x, Mathf.PingPong(Time.time / zapadniaSpeed, -1), transform.position.z);
+        transform.position = new Vector3(transform.position.x, -Mathf.PingPong(Time.time / zapadniaSpeed, 1), transform.position.z);
 	}
 
     IEnumerator Wait_2_sec()

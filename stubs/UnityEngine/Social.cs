@@ -1,0 +1,57 @@
+// Stand-in for Unity's Social API (UnityEngine.Social, UnityEngine.SocialPlatforms; sign-in service, plain): the local user signs in at once; reported progress and scores are recorded for the host and answered with success.
+using System;
+using System.Collections.Generic;
+using UnityEngine.SocialPlatforms;
+using UnityEngine.SocialPlatforms.Impl;
+
+namespace UnityEngine {
+	public static class Social {
+		// Host-readable records: (achievement id, progress) and (leaderboard id, score), in order.
+		public static List<KeyValuePair<string, double>> ReportedProgress = new List<KeyValuePair<string, double>>();
+		public static List<KeyValuePair<string, long>> ReportedScores = new List<KeyValuePair<string, long>>();
+
+		public static ISocialPlatform Active { get; set; } = new Local();
+		public static ILocalUser localUser { get { return Active.localUser; } }
+
+		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) {
+			ReportedProgress.Add(new KeyValuePair<string, double>(achievementID, progress));
+			if (callback != null) callback(true);
+		}
+
+		public static void ReportScore(long score, string board, Action<bool> callback) {
+			ReportedScores.Add(new KeyValuePair<string, long>(board, score));
+			if (callback != null) callback(true);
+		}
+	}
+}
+
+namespace UnityEngine.SocialPlatforms {
+	public interface ILocalUser {
+		void Authenticate(Action<bool> callback);
+		bool authenticated { get; }
+		string userName { get; }
+		string id { get; }
+	}
+
+	public interface ISocialPlatform {
+		ILocalUser localUser { get; }
+	}
+
+	// The engine's default platform, active until another one (Play Games) is activated.
+	public class Local : ISocialPlatform {
+		readonly LocalUser user = new LocalUser { userName = "Lerpz", id = "42" };
+		public ILocalUser localUser { get { return user; } }
+	}
+}
+
+namespace UnityEngine.SocialPlatforms.Impl {
+	public class LocalUser : ILocalUser {
+		public bool authenticated { get; set; }
+		public string userName { get; set; } = "";
+		public string id { get; set; } = "";
+		public void Authenticate(Action<bool> callback) {
+			authenticated = true;
+			if (callback != null) callback(true);
+		}
+	}
+}
