@@ -120,13 +120,18 @@ namespace UnityEngine {
 			return found.FirstOrDefault(m => m.GetParameters().Length == 0);
 		}
 		static bool Accepts(Type p, object arg) { return arg == null ? !p.IsValueType : p.IsInstanceOfType(arg); }
+		/// <summary>Calls a script's method; as the engine does, an exception is logged and play goes on.</summary>
 		static object Run(MethodInfo m, object target, object arg) {
 			try {
 				return m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg });
 			} catch (TargetInvocationException e) {
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				throw;
+				LogException(e.InnerException);
+				return null;
 			}
+		}
+		internal static void LogException(Exception e) {
+			string at = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
+			Debug.LogError(e.GetType().Name + ": " + e.Message + " " + at);
 		}
 		/// <summary>Calls a message method without argument; null when the script has none.</summary>
 		internal static object Call(Behaviour b, string name) {
@@ -263,7 +268,7 @@ namespace UnityEngine {
 			waitFor = null;
 			resumeAt = float.MinValue;
 			bool more;
-			try { more = routine.MoveNext(); } catch { Stop(); throw; }
+			try { more = routine.MoveNext(); } catch (Exception e) { StandIn.LogException(e); more = false; }
 			if (!more) { Stop(); return; }
 			object y = routine.Current;
 			if (y is WaitForSeconds s) resumeAt = Time.time + s.seconds;
