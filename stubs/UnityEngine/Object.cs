@@ -228,7 +228,7 @@ namespace UnityEngine {
 				if (isEnabled == value) return;
 				bool was = isActiveAndEnabled;
 				isEnabled = value;
-				if (was && !value) { StopRoutines(); StandIn.Call(this, "OnDisable"); }
+				if (was && !value) StandIn.Call(this, "OnDisable");
 				else if (!was && isActiveAndEnabled) StandIn.Activate(this);
 			}
 		}
