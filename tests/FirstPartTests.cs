@@ -212,6 +212,7 @@ public class FirstPartTests : SceneTest {
 		p.enabled = false;
 		Hit(w, "Rock");
 		Assert.True(p.enabled);
-		Assert.Throws<NullReferenceException>(() => Hit(Make<wrongwaytrigger>()));
+		Hit(Make<wrongwaytrigger>());
+		Assert.Contains(Debug.Lines, l => l.StartsWith("Error: NullReferenceException"));
 	}
 }
