@@ -132,7 +132,11 @@ public class LevelTests : SceneTest {
 		Assert.False(t.arrowsDownEffect.activeSelf);
 		StandIn.Frames(1, .001f);
 		Assert.True(t.arrowsDownEffect.activeSelf);
-		StandIn.Frames(30, .001f);
+		StandIn.Frames(9, .001f);
+		Assert.Equal("Start_Timer.wav Half_Points.wav", Sounds());
+		StandIn.Frames(1, .001f);
+		Assert.EndsWith("End_Points.wav", Sounds());
+		StandIn.Frames(20, .001f);
 		Assert.Equal(0, t.timePoints2);
 		Assert.False(ads.gui_zeropoints.activeSelf);
 		Frame();
