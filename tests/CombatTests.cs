@@ -289,4 +289,221 @@ public class CombatTests : Rig {
 		mg.SendMessage("MinigunAnimationStop");
 		Assert.False(mg.animMi.isPlaying);
 	}
+
+	[Fact]
+	public void D6_BossBarCountsHitsFadesAndStartsTheEnding() {
+		PlayerPrefs.SetString("Weapon_Howitzer", "h");
+		var bar = M<GUI_healthbar_boss>();
+		var end = F(bar._finalScene);
+		end.enabled = false;
+		bar._healthbar_boss.SetActive(false);
+		Frame();
+		bar.SendMessage("Healthbar_Boss", 1);
+		Assert.True(bar._healthbar_boss.activeSelf);
+		Assert.False(bar.other_healthbars[0].activeSelf || bar.other_healthbars[1].activeSelf);
+		Assert.Same(bar.healthbar_boss_1hit, bar.healthbar_boss.sprite);
+		bar.SendMessage("Healthbar_Boss", 3);
+		Assert.Same(bar.healthbar_boss_4hit, bar.healthbar_boss.sprite);
+		bar.SendMessage("Healthbar_Boss", 4);
+		Assert.Same(bar.healthbar_boss_6hit, bar.healthbar_boss.sprite);
+		StandIn.Seconds(0.5f);
+		Assert.False(end.enabled);
+		StandIn.Seconds(0.7f);
+		Assert.True(end.enabled && bar == null);
+		Assert.False(bar.other_healthbars[0].activeSelf);
+		Assert.True(end.cinemaBoom.activeSelf);
+	}
+
+	[Fact]
+	public void D6_BarTablesPerWeaponAndKind() {
+		PlayerPrefs.SetString("Weapon_Gun", "g");
+		var pirate = M<GUI_healthbar_pirate>();
+		Frame();
+		pirate.SendMessage("Healthbar_Pirate", 11);
+		Assert.Same(pirate.healthbar_pirate_5hit, pirate.healthbar_pirate.sprite);
+		pirate.other_healthbars[0].SetActive(false);
+		EnemySight.isSomeTulsgornActive = true;
+		pirate.SendMessage("Healthbar_Pirate", 12);
+		StandIn.Seconds(1.2f);
+		Assert.True(pirate == null && pirate.other_healthbars[0].activeSelf);
+		StandIn.Reset();
+		PlayerPrefs.SetString("Weapon_Minigun", "m");
+		var tuls = M<GUI_healthbar_tulsgorn>();
+		var arkhan = M<GUI_healthbar_arkhan>();
+		var pboss = M<GUI_healthbar_pirateboss>();
+		Frame();
+		EnemySight.isSomeTulsgornActive = false;
+		arkhan.SendMessage("Healthbar_Arkhan", 2);
+		Assert.Null(arkhan.healthbar_arkhan.sprite);
+		tuls.SendMessage("Healthbar_Tulsgorn", 1);
+		pboss.SendMessage("Healthbar_PirateBoss", 1);
+		Assert.Same(tuls.healthbar_tulsgorn_6hit, tuls.healthbar_tulsgorn.sprite);
+		Assert.False(tuls.other_healthbars[0].activeSelf);
+		StandIn.Seconds(3);
+		Assert.True(tuls && pboss);
+		StandIn.Seconds(0.5f);
+		Assert.False(tuls || pboss);
+		Assert.False(tuls.other_healthbars[0].activeSelf);
+	}
+
+	[Fact]
+	public void D7_ZonesSpawnTheirEnemiesOnce() {
+		new GameObject("T").AddComponent<Terrain>();
+		var one = M<spawnEnemy>();
+		var four = M<spawn4arkhans>();
+		var quake = M<testSpawner>();
+		quake._CRC3 = Player();
+		var art = M<spawnArthurlvl5>();
+		art._arthurRun.gameObject.AddComponent<Animation>();
+		F(art._arthurRun);
+		foreach (var g in new[] { one.enemyToSpawn, four.enemyToSpawn1, four.enemyToSpawn4, quake.tulsgornobject, art.arthurToSpawn }) g.SetActive(false);
+		quake.CamF_earthquake.enabled = false;
+		Frame();
+		Enter(one, "Untagged");
+		Assert.False(one.enemyToSpawn.activeSelf);
+		Enter(one);
+		Enter(four);
+		Enter(art);
+		quake._CRC3.moveForward = true;
+		Enter(quake, "Untagged");
+		Frame();
+		Assert.True(one.enemyToSpawn.activeSelf && four.enemyToSpawn1.activeSelf && four.enemyToSpawn4.activeSelf && art.arthurToSpawn.activeSelf);
+		Assert.True(one == null && four == null);
+		Assert.True(quake.tulsgornobject.activeSelf && quake.CamF_earthquake.enabled);
+		Assert.False(quake._CRC3.moveForward || art._arthurRun.startRunArthur);
+		StandIn.Seconds(0.8f);
+		Assert.False(quake.CamF_earthquake.enabled || quake);
+		Assert.True(art._arthurRun.startRunArthur && art == null);
+	}
+
+	[Fact]
+	public void D8_ArthurRunsToHisSpotsAndDropsTheDynamite() {
+		new GameObject("T").AddComponent<Terrain>();
+		var run = M<arthurRun>();
+		run.gameObject.AddComponent<Animation>();
+		run.ArthurPos = run.transform;
+		run.ArthurTarget.position = new Vector3(10, 0, 0);
+		run.ArthurTargetTruck.position = new Vector3(5, 0, 10);
+		run.speedTowardsTarget = 5;
+		run.ArthurDynamitesLvl5.SetActive(false);
+		Frame();
+		run.SendMessage("Run_Arthur");
+		Assert.Equal("standRunNoAim", run.GetComponent<Animation>().playing);
+		StandIn.Seconds(1);
+		Assert.Equal(5, run.transform.position.x, 3);
+		Enter(run, "arthur");
+		Assert.True(run.ArthurDynamitesLvl5.activeSelf && run.ArthurRifleHandLvl5.activeSelf);
+		Assert.False(run.ArthurDynamitesHandLvl5.activeSelf);
+		StandIn.Seconds(1);
+		Assert.Equal(new Vector3(5, 0, 5), run.transform.position);
+		Enter(run, "arthurtruck");
+		StandIn.Seconds(1);
+		Assert.Equal(5, run.transform.position.z, 3);
+		Assert.False(run.ArthurObjectLvl5.activeSelf || run.ArthurRifleHandLvl5.activeSelf);
+		run.SendMessage("HoldBeforeAnimOff");
+		Assert.Equal(new Vector3(193.977f, -0.1f, 458.575f), run.transform.position);
+		StandIn.Seconds(0.1f);
+		Assert.False(run.GetComponent<Animation>().enabled);
+		Assert.Equal(Quaternion.Euler(0.01985168f, 177.5615f, 280), run.ArthurL_Thigh.localRotation);
+	}
+
+	[Fact]
+	public void D9_EnemyReachingItsPointIdles() {
+		Fight("TULSGORN", s => s.isTULSGORN = true);
+		E.gameObject.AddComponent<triggerAnimAfterReachTarget>();
+		var anim = E.GetComponent<Animation>();
+		anim.Stop();
+		Enter(E, "Untagged");
+		Assert.Contains(anim.playing, new[] { "idleStandAiming", "standReload", "idleStandNoAim" });
+		Assert.Contains("enemy reached target", Debug.Lines);
+	}
+
+	[Fact]
+	public void D10_EnemyCameraZoomShowsThePathOnce() {
+		var z = M<enemyCameraZoom>();
+		var p = z._CRC4 = Player();
+		z.CameraPath_enemy.SetActive(false);
+		z.CamF_zoom_enemy.enabled = false;
+		Frame();
+		p.moveForward = true;
+		Enter(z);
+		Assert.True(z.CameraPath_enemy.activeSelf && z.CamF_zoom_enemy.enabled);
+		Assert.False(p.moveForward || z.OnScreenGUI2.activeSelf);
+		Assert.Equal("GM", PlayerPrefs.GetString("Enemy_Zoom"));
+		StandIn.Seconds(4.4f);
+		Assert.True(z.CamF_zoom_enemy.enabled);
+		StandIn.Seconds(0.2f);
+		Assert.True(z.OnScreenGUI2.activeSelf && z == null);
+		Assert.False(z.CamF_zoom_enemy.enabled);
+		StandIn.Reset();
+		z = M<enemyCameraZoom>();
+		z._CRC4 = Player();
+		z.CameraPath_enemy.SetActive(false);
+		Frame();
+		CharacterController.grounded = false;
+		Enter(z);
+		Frame();
+		Assert.False(z || z.CameraPath_enemy.activeSelf || PlayerPrefs.HasKey("Enemy_Zoom"));
+	}
+
+	[Fact]
+	public void D11_EndingBlowsTheVaultAndDrivesTheTruck() {
+		new GameObject("GA").AddComponent<GoogleAnalytics>();
+		var f1 = M<finalScene>();
+		var f2 = f1._finalScene2 = M<finalScene2>();
+		f1._CRCfinal = f2._CRCfinal2 = Player();
+		f2._CRCfinal2.transform.position = new Vector3(0, 0, -5);
+		f2._GPautentication_final = Play();
+		var truck = F(f2._moveTruck);
+		truck.enabled = false;
+		foreach (var g in new[] { f1.infograf1, f1.infograf2, f2.explosive1, f2.explosive6, f2.infograf3 }) g.SetActive(false);
+		Frame();
+		Assert.True(f1.lightSpot.activeSelf && f1.cinemaBoom.activeSelf);
+		Assert.False(f1.bossFightMusic.activeSelf || f1.infograf1.activeSelf);
+		StandIn.Seconds(1);
+		Assert.True(f1.infograf1.activeSelf);
+		Enter(f2);
+		Assert.True(f2.lightSpotSecond2.activeSelf);
+		Enter(f1);
+		Assert.True(f1.putFire.activeSelf && f1.infograf2.activeSelf);
+		Assert.False(f1.lightSpot.activeSelf);
+		Enter(f2);
+		Assert.False(f2.lightSpotSecond2.activeSelf || f2.onScreenGUIfinal.activeSelf);
+		StandIn.Seconds(2.05f);
+		Assert.True(f2.explosive1.activeSelf);
+		Assert.False(f2.fireDynamite.activeSelf || f2.explosive6.activeSelf);
+		StandIn.Seconds(2.3f);
+		Assert.True(f2.explosive6.activeSelf && f2.infograf3.activeSelf && f2.onScreenGUIfinal.activeSelf);
+		Assert.True(Reported("achievement_boom"));
+		f2.StartTruckMove();
+		StandIn.Seconds(1);
+		Assert.Equal(5, truck.transform.position.z, 3);
+		Assert.True(Reported("achievement_gold"));
+		Assert.Contains("MazeWar - Final scene", GoogleAnalytics.LoggedScreens);
+	}
+
+	[Fact]
+	public void D11_TruckSceneSeatsThePlayerAndAchievementsAreOnce() {
+		PlayerPrefs.SetString("Ach_gold", "aggo");
+		var f2 = M<finalScene2>("TARGET_3_collect");
+		var p = f2._CRCfinal2 = Player();
+		f2.mazeTransform = p.transform;
+		f2.mazeController = p.GetComponent<CharacterController>();
+		f2._GPautentication_final = Play();
+		f2._arthurRun.gameObject.AddComponent<Animation>();
+		F(f2._arthurRun);
+		f2.cameraFinal.SetActive(false);
+		Frame();
+		Enter(f2);
+		StandIn.Seconds(2.9f);
+		Assert.False(f2.cameraFinal.activeSelf);
+		StandIn.Seconds(0.2f);
+		Assert.True(f2.cameraFinal.activeSelf && f2.goldInTruck.activeSelf && f2.audioListenerCamera.enabled);
+		Assert.False(f2.goldInVault.activeSelf || f2.audioListenerPlayer.enabled || f2.mazeController.enabled);
+		Assert.Same(f2.truckTransform, p.transform.parent);
+		Assert.Equal(new Vector3(-3.479004f, -0.008543074f, 0.3311916f), p.transform.localPosition);
+		Assert.Equal(new Vector3(193.977f, -0.1f, 458.575f), f2._arthurRun.ArthurPos.position);
+		f2.StartTruckMove();
+		Assert.Empty(Social.ReportedProgress);
+	}
 }
