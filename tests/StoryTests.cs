@@ -180,4 +180,149 @@ public class StoryTests : Rig {
 		Assert.True(c.tutorial_infograph_congrats.activeSelf && PlayerPrefs.HasKey("Congrats_HiddenGold") && c == null);
 		Assert.True(Reported("achievement_secret1_unlocked"));
 	}
+
+	[Fact]
+	public void E8_TextTypersTypeThenHandOverAndFade() {
+		var t = M<TextTyper>();
+		var text = t.gameObject.AddComponent<Text>();
+		text.text = "Hi!";
+		var sound = t.gameObject.AddComponent<AudioSource>();
+		var loc = M<textTyperLocations>();
+		var lt = loc.gameObject.AddComponent<Text>();
+		lt.text = "Abc";
+		Off(t.cameraPlayera);
+		Frame();
+		Assert.Equal("H", text.text);
+		Assert.Equal("A", lt.text);
+		Assert.Contains(sound.clip, new[] { t.typeSound1, t.typeSound2 });
+		Assert.False(t.helicopter.activeSelf || t.soundcontroller.activeSelf);
+		Assert.True(t.cameraPlayera.activeSelf);
+		StandIn.Seconds(0.5f);
+		Assert.Equal("Hi", text.text);
+		Assert.Equal("Abc", lt.text);
+		StandIn.Seconds(0.4f);
+		Assert.Equal("Hi!", text.text);
+		Assert.Equal(3, sound.played.Count);
+		StandIn.Seconds(0.4f);
+		Assert.True(t.helicopter.activeSelf && t.soundcontroller.activeSelf);
+		Assert.False(t.cameraPlayera.activeSelf || t.audiolistenerTyper.enabled);
+		Assert.True(t.typingScreen.activeSelf && loc);
+		StandIn.Seconds(2.5f);
+		Assert.False(t.typingScreen.activeSelf || loc);
+	}
+
+	[Fact]
+	public void E9_AchievementZonesReportOnce() {
+		var gp = Play();
+		var ids = new Dictionary<string, string> {
+			["achievementTrig_love"] = "achievement_love_dynamites", ["achievementTrig_mechanic"] = "achievement_mechanic",
+			["achievementTrig_mines"] = "achievement_mines", ["achievementTrig_gotTime"] = "achievement_got_time",
+			["achievementTrig_secret2"] = "achievement_secret2", ["achievementTrig"] = null };
+		foreach (var id in ids) {
+			var a = Make<achievementsTrigger>(id.Key);
+			a._GPautentication_ach = gp;
+			Enter(a, "Untagged");
+			Enter(a);
+			Enter(a);
+		}
+		Assert.Equal(5, Social.ReportedProgress.Count);
+		foreach (var id in ids.Values) if (id != null) Assert.True(Reported(id));
+	}
+
+	static void Press(Component c) { ExecuteEvents.Execute(c.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerDownHandler); }
+
+	[Fact]
+	public void E10_PointerListenerRetiresTheHelpers() {
+		StandIn.Scenes = new List<string> { "menu", "level1" };
+		Application.LoadLevel(1);
+		Frame();
+		var joy = M<PointerListener>("UltimateJoystick");
+		var close = M<PointerListener>("Helper_finger_buttonclose");
+		Off(joy.tutorialMove);
+		Frame();
+		Assert.True(joy.tutorialMove.activeSelf);
+		Press(close);
+		Frame();
+		Assert.False(close.helperToDestroy);
+		Assert.True(PlayerPrefs.HasKey("Helper_Characters_Slide") && joy.tutorialMove.activeSelf);
+		Press(joy);
+		Assert.False(joy.tutorialMove.activeSelf || joy.enabled);
+		Assert.True(PlayerPrefs.HasKey("Tutorial_Move"));
+		Application.LoadLevel(1);
+		Frame();
+		joy = M<PointerListener>("UltimateJoystick");
+		Off(joy.tutorialMove);
+		Frame();
+		Assert.False(joy.tutorialMove.activeSelf || joy.enabled);
+	}
+
+	[Fact]
+	public void E11_HelperFingerShowsUntilDismissed() {
+		var h = M<helperCharacterSlide>();
+		Off(h.helperFingerCharacterSlide);
+		var close = M<PointerListener>("Helper_finger_buttonclose");
+		close.helperToDestroy = h.helperFingerCharacterSlide;
+		Frame();
+		Assert.True(h.helperFingerCharacterSlide.activeSelf);
+		Press(close);
+		Frame();
+		Assert.False(h.helperFingerCharacterSlide);
+		h = M<helperCharacterSlide>();
+		Off(h.helperFingerCharacterSlide);
+		Frame();
+		Assert.False(h.helperFingerCharacterSlide.activeSelf);
+	}
+
+	static instCharacterM3 Character() {
+		var c = M<instCharacterM3>();
+		c.gameObject.AddComponent<AudioSource>();
+		Off(c.teleportParticle, c.character_mazer, c.character_owl);
+		Frame();
+		return c;
+	}
+
+	[Fact]
+	public void E12_ChosenCharacterAppearsAndSpeaks() {
+		PlayerPrefs.SetString("Play_Owl", "o");
+		var c = Character();
+		StandIn.Seconds(0.25f);
+		Assert.True(c.teleportParticle.activeSelf);
+		Assert.False(c.character_owl.activeSelf);
+		StandIn.Seconds(0.55f);
+		Assert.True(c.character_owl.activeSelf);
+		Assert.False(c.character_mazer || c.character_ghost || c.character_mazey || c.jump_button);
+		StandIn.Seconds(12.3f);
+		Assert.Contains(c.charAudioSource.played[0], c.clipsOwl);
+	}
+
+	[Fact]
+	public void E_SavedKeysAndDefaultsSkipSeenSteps() {
+		foreach (var k in new[] { "Start_Cutscene_lvl3", "Start_Cutscene_lvl4", "Start_Cutscene_lvl5", "GetCloseToEnemy_infograf", "Gold_Movie", "Congrats_HiddenGold", "Enemy_Zoom", "Tutorial_Done" }) PlayerPrefs.SetString(k, "x");
+		var c3 = M<trigger_cutscenes_lvl3>();
+		var c4 = M<trigger_cutscenes_lvl4>();
+		var c5 = M<trigger_cutscenes_lvl5>();
+		var at2 = M<tutorial_trigger_ATTACK2>();
+		var sw = M<tutorial_switcher>();
+		var typer = M<TextTyper>();
+		typer.gameObject.AddComponent<Text>().text = "Hi";
+		var heli = M<trigger_player_heli>();
+		Off(c5.typewriteLocation);
+		Frame(2);
+		Assert.False(c3 || c4 || c5 || at2);
+		Assert.True(c5.typewriteLocation.activeSelf && heli.audioListenerPlayer.enabled && typer.helicopter.activeSelf);
+		Assert.Equal("Hi", typer.GetComponent<Text>().text);
+		Assert.False(sw.trigger_gold_movie.activeSelf || sw.trigger_congrats_info.activeSelf || sw.enemy_zoom_cam.activeSelf);
+		StandIn.Reset();
+		PlayerPrefs.SetString("Play_Fox", "f");
+		PlayerPrefs.SetString("Play_Mazer", "m");
+		var c = Character();
+		StandIn.Seconds(0.8f);
+		Assert.True(c.character_mazer.activeSelf && c.jump_button);
+		Assert.False(c.character_fox);
+		StandIn.Reset();
+		c = Character();
+		StandIn.Seconds(0.8f);
+		Assert.True(c.character_mazer.activeSelf && c.jump_button);
+		Assert.False(c.character_owl);
+	}
 }
