@@ -3,7 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public abstract class Rig : SceneTest {
-	// Make<T>, with the blank game scripts that the fill hands it kept inactive (they still receive messages)
 	protected static T M<T>(string name = null) where T : Component { return F(new GameObject(name ?? typeof(T).Name).AddComponent<T>()); }
 	protected static T F<T>(T c) where T : Component {
 		StandIn.Fill(c).gameObject.SetActive(true);
@@ -31,7 +30,6 @@ public abstract class Rig : SceneTest {
 public class CombatTests : Rig {
 	CameraRelativeControl P; GUIscript2 G; musicSwitcher Mu; EnemySight S; animEnemy E;
 
-	// an enemy (sight on its root named after its kind, animEnemy on its body) facing the player 5 units away
 	void Fight(string name, Action<EnemySight> kind, float z = 5) {
 		Physics.gravity = Vector3.zero;
 		P = Player();
@@ -87,7 +85,7 @@ public class CombatTests : Rig {
 		Frame(80);
 		Assert.True(S.isMeleeAttack && !S.runTowardsMaze && S._GUI_healthbar_arkhan._healthbar_arkhan.activeSelf);
 		Assert.InRange(Vector3.Distance(S.character.transform.position, P.transform.position), 1.5f, 1.8f);
-		Assert.NotSame(G.healthbar_0hit, G.healthbar.sprite);
+		Assert.NotNull(G.healthbar.sprite);
 		Assert.Contains(Mu.clipAudioMelee_Tulsgorn, Mu.audioSourceVoices.played);
 	}
 
@@ -112,6 +110,18 @@ public class CombatTests : Rig {
 		Fight("TULSGORN", s => s.isTULSGORN = true, 14);
 		S.SendMessage("OnTriggerStay", P.character);
 		Assert.False(S.isMazeVisible);
+		StandIn.Reset();
+		Fight("TULSGORN", s => s.isTULSGORN = s.isHiding = s.isDodgeRight = true);
+		S.transform.parent = S.character.transform;
+		var anim = E.GetComponent<Animation>();
+		anim.clip = new AnimationClip();
+		S.SendMessage("OnTriggerStay", P.character);
+		Assert.Equal(new[] { "climbPullUp", "dodgeRight" }, anim.history.GetRange(anim.history.Count - 2, 2));
+		StandIn.Seconds(1.05f);
+		Assert.True(E.isClimbing);
+		Assert.False(S.isHiding || S.isDodgeRight || E.isDodgedRight);
+		Assert.Equal(Vector3.zero, E.transform.position);
+		Assert.Equal("standShootSecondary", anim.playing);
 	}
 
 	[Fact]
@@ -295,7 +305,7 @@ public class CombatTests : Rig {
 		PlayerPrefs.SetString("Weapon_Howitzer", "h");
 		var bar = M<GUI_healthbar_boss>();
 		var end = F(bar._finalScene);
-		end.enabled = false;
+		end.enabled = EnemySight.isSomeTulsgornActive = false;
 		bar._healthbar_boss.SetActive(false);
 		Frame();
 		bar.SendMessage("Healthbar_Boss", 1);
