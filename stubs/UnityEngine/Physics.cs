@@ -70,8 +70,7 @@ namespace UnityEngine {
 			float best = float.MaxValue;
 			foreach (GameObject go in StandIn.Objects().Where(g => g.activeInHierarchy && (layerMask & (1 << g.layer)) != 0))
 				foreach (Collider c in go.GetComponents<Collider>()) {
-					if (!c.enabled || !c.bounds.IntersectRay(ray, out float d)) continue;
-					d = Mathf.Max(d, 0f);
+					if (!c.enabled || !c.bounds.IntersectRay(ray, out float d) || d < 0f) continue;
 					if (d > maxDistance || d >= best) continue;
 					best = d;
 					hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };

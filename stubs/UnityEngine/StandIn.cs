@@ -34,7 +34,7 @@ namespace UnityEngine {
 			AndroidJavaObject.Reset(); WWW.HostAddresses.Clear(); Random.InitState(0);
 			Advertisements.Advertisement.Ready = true; Advertisements.Advertisement.Result = Advertisements.ShowResult.Finished;
 			Advertisements.Advertisement.Shown.Clear(); UltimateJoystick.Positions.Clear(); global::Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues.Clear();
-			Social.ReportedProgress.Clear(); Social.ReportedScores.Clear(); GoogleAnalytics.LoggedScreens.Clear(); AndroidNativeAudio.Played.Clear();
+			Social.ReportedProgress.Clear(); Social.ReportedScores.Clear(); GoogleAnalytics.LoggedScreens.Clear(); GoogleAnalytics.instance = null; AndroidNativeAudio.Played.Clear();
 			AdmobVNTIS.BannerShown = AdmobVNTIS_Interstitial.Loaded = false; AdmobVNTIS_Interstitial.ShowCalls = 0;
 		}
 
