@@ -126,13 +126,17 @@ namespace UnityEngine {
 	}
 
 	public sealed class WWW : IDisposable {
-		/// <summary>Host setting: a URL's host name mapped to an address on this machine.</summary>
+		/// <summary>Host setting: a URL's host name mapped to an address on this machine, with an optional port ("127.0.0.1:8080").</summary>
 		public static readonly Dictionary<string, string> HostAddresses = new Dictionary<string, string>();
 		readonly Task<string> request;
 		string failure;
 		public WWW(string url) {
 			var uri = new UriBuilder(url);
-			if (HostAddresses.TryGetValue(uri.Host, out string address)) uri.Host = address;
+			if (HostAddresses.TryGetValue(uri.Host, out string address)) {
+				var mapped = new Uri("http://" + address);
+				uri.Host = mapped.Host;
+				if (!mapped.IsDefaultPort) uri.Port = mapped.Port;
+			}
 			request = Task.Run(async () => {
 				using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) }) {
 					try { return await client.GetStringAsync(uri.Uri); } catch (Exception e) { failure = e.Message; return ""; }
