@@ -380,14 +380,14 @@ public class MenuTests : SceneTest {
 
 	[Fact]
 	public void F26_PlayGamesSignInAchievementsLeaderboardSignOut() {
-		var gp = Make<GPautentication>(); Frame();
+		var g = Menu(); var gp = Make<GPautentication>(); g._GPautentication = gp; Frame();
 		Assert.True(Social.localUser.authenticated);
 		gp.SendMessage("Achievement_Mines");
 		PlayerPrefs.SetInt("SumPoints", 1234);
 		gp.SendMessage("UpdateLeaderboardsEndLevel");
 		Assert.Equal(new KeyValuePair<string, double>("achievement_mines", 100), Social.ReportedProgress.Single());
 		Assert.Equal(new KeyValuePair<string, long>("leaderboard_sum_points", 1234), Social.ReportedScores.Single());
-		gp.SignOut();
-		Assert.False(Social.localUser.authenticated);
+		g.Open_Settings_GUI(); g.Open_SignOutGP_GUI(); g.Exit_SignOutGP_confirmed_GUI();
+		Assert.False(Social.localUser.authenticated); Assert.True(g.GUI_Menu_Settings.activeSelf);
 	}
 }
