@@ -6,13 +6,7 @@ public abstract class Rig : SceneTest {
 	protected static T M<T>(string name = null) where T : Component { return F(new GameObject(name ?? typeof(T).Name).AddComponent<T>()); }
 	protected static T F<T>(T c) where T : Component {
 		StandIn.Fill(c).gameObject.SetActive(true);
-		foreach (var f in c.GetType().GetFields()) if (f.GetValue(c) is MonoBehaviour m && m.name == f.Name) m.gameObject.SetActive(false);
-		return c;
-	}
-	protected static Collider Tagged(string tag, string name = null) {
-		var c = new GameObject(name ?? tag).AddComponent<BoxCollider>();
-		c.tag = tag;
-		return c;
+		return Quiet(c);
 	}
 	protected static void Enter(Component c, string tag = "Player", string name = null) { c.SendMessage("OnTriggerEnter", Tagged(tag, name)); }
 	protected static CameraRelativeControl Player() {

@@ -4,10 +4,8 @@ using UnityEngine;
 using Xunit;
 
 public class FirstPartTests : SceneTest {
-	static void Near(Vector3 want, Vector3 got, float e = 1e-3f) { Assert.True((want - got).magnitude < e, want + " != " + got); }
 	static T Hit<T>(T c, string name = "Player", string tag = "Untagged") where T : Component {
-		var go = new GameObject(name) { tag = tag };
-		c.gameObject.SendMessage("OnTriggerEnter", go.AddComponent<BoxCollider>());
+		c.gameObject.SendMessage("OnTriggerEnter", Tagged(tag, name));
 		return c;
 	}
 

@@ -18,13 +18,7 @@ public class LevelTests : SceneTest {
 		gui = Make<GUI_Controller>(); music = Make<musicSwitcher>(); ads = Make<Unityads_show>();
 		Make<AndroidNativeSound>(); Make<UltimateController>().enabled = false;
 	}
-	static Collider Hit(string tag = "Player") {
-		var c = new GameObject("Player").AddComponent<BoxCollider>();
-		c.tag = tag;
-		return c;
-	}
 	static string Sounds() { return string.Join(" ", AndroidNativeAudio.Played.Select(i => AndroidNativeAudio.Files.GetValueOrDefault(i))); }
-	static void Near(Vector3 want, Vector3 got) { Assert.True(Vector3.Distance(want, got) < 1e-3f, got.ToString()); }
 	static void Turned(Quaternion want, Transform t) { Assert.True(Quaternion.Angle(want, t.rotation) < 0.05f, t.eulerAngles.ToString()); }
 
 	void Pickup<T>(Func<T, GameObject> effect, Func<int> count, Func<Text> text, string sound) where T : MonoBehaviour {
@@ -32,11 +26,11 @@ public class LevelTests : SceneTest {
 		var p = Make<T>();
 		effect(p).SetActive(false);
 		Frame();
-		p.SendMessage("OnTriggerEnter", Hit("Untagged"));
+		p.SendMessage("OnTriggerEnter", Tagged("Untagged"));
 		Frame();
 		Assert.True(p);
 		Assert.Equal(0, count());
-		p.SendMessage("OnTriggerEnter", Hit());
+		p.SendMessage("OnTriggerEnter", Tagged());
 		Frame();
 		Assert.False(p);
 		Assert.Equal(1, count());
@@ -66,7 +60,7 @@ public class LevelTests : SceneTest {
 	[Fact]
 	public void C4_DynamitePickupCountsAndFades() {
 		var d = Dynamite("dynamite_1", out var player);
-		d.SendMessage("OnTriggerEnter", Hit());
+		d.SendMessage("OnTriggerEnter", Tagged());
 		Assert.Equal(3, PlayerPrefs.GetInt("Dynamite_Count"));
 		Assert.Equal(new[] { "dynamite_1" }, PlayerPrefsX.GetStringArray("Destroyed_Goldbars"));
 		Assert.Equal(new[] { d.musicSwitcherDyna.clipDynamiteSound }, d.musicSwitcherDyna.audioSourceVoices.played);
@@ -85,10 +79,10 @@ public class LevelTests : SceneTest {
 	[Fact]
 	public void C4_DynamiteIgnoresOthersAndKeepsTheTutorialNotice() {
 		var d = Dynamite("dinamyte_Level_Tutorial", out var player);
-		d.SendMessage("OnTriggerEnter", Hit("Enemy"));
+		d.SendMessage("OnTriggerEnter", Tagged("Enemy"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Dynamite_Count"));
 		Assert.True(player.moveForward && d.boxColl.enabled);
-		d.SendMessage("OnTriggerEnter", Hit());
+		d.SendMessage("OnTriggerEnter", Tagged());
 		StandIn.Seconds(2.4f);
 		Assert.Equal(1f, d.canvasDyna.alpha);
 		Assert.True(d.infoGraf.activeSelf);
@@ -124,7 +118,7 @@ public class LevelTests : SceneTest {
 		PlayerPrefs.SetInt("RCONF_MORETIMEx2", 1);
 		var t = Timer(1, 30);
 		Assert.Equal("60", t.DisplayTimerPoints.text);
-		t.SendMessage("OnTriggerEnter", Hit());
+		t.SendMessage("OnTriggerEnter", Tagged());
 		Assert.False(t.boxCollStart.enabled || t.StartTexture.activeSelf);
 		Assert.True(t.effectObj.activeSelf);
 		StandIn.Frames(29, .001f);
@@ -147,11 +141,11 @@ public class LevelTests : SceneTest {
 	[Fact]
 	public void C6_TimerStartLineRulesAndCemeterySounds() {
 		var t = Timer(25, 2);
-		t.SendMessage("OnTriggerEnter", Hit("Enemy"));
+		t.SendMessage("OnTriggerEnter", Tagged("Enemy"));
 		StandIn.Frames(3, .001f);
 		Assert.True(t.boxCollStart.enabled);
 		Assert.Equal(1, t.timePoints2);
-		t.SendMessage("OnTriggerEnter", Hit());
+		t.SendMessage("OnTriggerEnter", Tagged());
 		StandIn.Frames(5, .001f);
 		Assert.Equal("0", t.DisplayTimerPoints.text);
 		Assert.Equal("Start_Timer_Cemetery.wav Half_Points.wav End_Points.wav Game_Over_Cemetery.wav", Sounds());
@@ -166,9 +160,9 @@ public class LevelTests : SceneTest {
 		foreach (var g in new[] { e.Popup_EndLab, e.starLeft, e.starMiddle, e.starRight }) g.SetActive(false);
 		Frame();
 		GUI_Controller.score = 4; GUI_Controller.scoreFlowers = 3; GUI_Controller.scoreMushrooms = 2;
-		t.SendMessage("OnTriggerEnter", Hit());
+		t.SendMessage("OnTriggerEnter", Tagged());
 		StandIn.Frames(1, .001f);
-		e.SendMessage("OnTriggerEnter", Hit());
+		e.SendMessage("OnTriggerEnter", Tagged());
 		return e;
 	}
 	static int Stars(EndTimer2 e) { return new[] { e.starLeft, e.starMiddle, e.starRight }.Count(g => g.activeSelf); }
@@ -306,7 +300,7 @@ public class LevelTests : SceneTest {
 		Near(new Vector3(-2, 0, 0), m.transform.position);
 		Near(Vector3.left, m.transform.forward);
 		foreach (var tag in new[] { "MoveRightTarget", "Untagged", "MoveLeftTarget" }) {
-			m.SendMessage("OnTriggerEnter", Hit(tag));
+			m.SendMessage("OnTriggerEnter", Tagged(tag));
 			Assert.Same(tag == "MoveLeftTarget" ? m.targetRight : m.targetLeft, m.target);
 		}
 		StandIn.Seconds(1);

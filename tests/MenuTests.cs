@@ -12,12 +12,6 @@ using Xunit;
 
 public class MenuTests : SceneTest {
 	// Make, with the blanks of the game's own scripts kept inactive (their Awake/Start would run on empty fields).
-	internal static T Mk<T>(string name = null) where T : Component {
-		var c = Make<T>(name);
-		foreach (var f in typeof(T).GetFields())
-			if (f.FieldType.Assembly == typeof(GUI_Controller).Assembly && f.GetValue(c) is Component b && b != null) b.gameObject.SetActive(false);
-		return c;
-	}
 	internal static void Load(string scene) {
 		StandIn.Scenes = Enumerable.Range(0, 34).Select(i => i == 0 ? "menu" : "L" + i).ToList();
 		SceneManager.LoadScene(scene);

@@ -4,7 +4,6 @@ using UnityEngine;
 using Xunit;
 
 public class PlayerTests : SceneTest {
-	static void Near(Vector3 want, Vector3 got, float e = 1e-3f) { Assert.True((want - got).magnitude < e, want + " != " + got); }
 	static void Turned(float yaw, Transform t) { Assert.True(Quaternion.Angle(Quaternion.Euler(0, yaw, 0), t.rotation) < 0.1f, "yaw " + t.eulerAngles.y); }
 	static Vector2 Stick { set { UltimateJoystick.Positions["Movement"] = value; } }
 	static string Sound() { return AndroidNativeAudio.Files[AndroidNativeAudio.Played.Last()]; }
