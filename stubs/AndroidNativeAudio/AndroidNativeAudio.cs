@@ -4,16 +4,14 @@ using System.Collections.Generic;
 public static class AndroidNativeAudio {
 	// Host-readable state.
 	public static bool PoolMade;
-	public static int MaxStreams;
 	public static bool Paused;
 	public static Dictionary<int, string> Files = new Dictionary<int, string>();	// loaded file id -> file
 	public static List<int> Played = new List<int>();	// file ids, in order
 	public static List<int> Stopped = new List<int>();	// stream ids, in order
 	static int lastFileID, lastStreamID;
 
-	public static void makePool(int maxStreams = 16) { PoolMade = true; MaxStreams = maxStreams; }
+	public static void makePool(int maxStreams = 16) { PoolMade = true; }
 
-	public static void releasePool() { PoolMade = false; Paused = false; Files.Clear(); }
 
 	// True while a sound pool is made. The flag is the game's "play the check quietly" choice; it changes nothing here.
 	public static bool checkSoundPoolBool(bool silent) { return PoolMade; }

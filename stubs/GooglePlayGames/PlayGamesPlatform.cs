@@ -6,7 +6,7 @@ using UnityEngine.SocialPlatforms.Impl;
 namespace GooglePlayGames {
 	public class PlayGamesPlatform : ISocialPlatform {
 		static PlayGamesPlatform instance;
-		readonly LocalUser user = new LocalUser { userName = "Player", id = "0" };
+		readonly LocalUser user = new LocalUser();
 
 		public static PlayGamesPlatform Instance { get { if (instance == null) instance = new PlayGamesPlatform(); return instance; } }
 		public ILocalUser localUser { get { return user; } }

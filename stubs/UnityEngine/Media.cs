@@ -81,7 +81,7 @@ namespace UnityEngine {
 	public class Terrain : Behaviour {
 		public static Terrain activeTerrain { get { return Object.FindObjectOfType<Terrain>(); } }
 		public bool drawTreesAndFoliage = true;
-		public float heightmapPixelError = 5f, basemapDistance = 1000f, treeDistance = 5000f, detailObjectDistance = 80f, treeBillboardDistance = 50f;
+		public float basemapDistance = 1000f, treeDistance = 5000f, detailObjectDistance = 80f, treeBillboardDistance = 50f;
 		/// <summary>A flat terrain: its height at any point is the terrain's own height, 0.</summary>
 		public float SampleHeight(Vector3 worldPosition) { return 0f; }
 	}
@@ -100,13 +100,12 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop, mute;
 		public bool isPlaying { get; private set; }
 		/// <summary>Every clip played, for the host to read.</summary>
 		public readonly List<AudioClip> played = new List<AudioClip>();
 		public void Play() { isPlaying = true; played.Add(clip); }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { played.Add(c); }
 		public void PlayOneShot(AudioClip c, float volumeScale) { played.Add(c); }
 	}
@@ -118,38 +117,30 @@ namespace UnityEngine {
 
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public class AnimationClip : Object {
 		public float length = 1f;
-		public WrapMode wrapMode;
 	}
 	public class AnimationState {
-		public string name;
-		public float length = 1f, speed = 1f, time, weight;
-		public bool enabled;
-		public WrapMode wrapMode;
-		public AnimationClip clip;
+		public float length = 1f, speed = 1f;
 	}
 	public class Animation : Behaviour {
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		public AnimationClip clip;
-		public WrapMode wrapMode;
 		/// <summary>The clip playing now (null when stopped) and every clip asked for, in order.</summary>
 		public string playing;
 		public readonly List<string> history = new List<string>();
 		public AnimationState this[string name] {
 			get {
-				if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState { name = name };
+				if (!states.TryGetValue(name, out AnimationState s)) states[name] = s = new AnimationState();
 				return s;
 			}
 		}
-		public void AddClip(AnimationClip c, string name) { this[name].clip = c; this[name].length = c.length; }
 		public bool isPlaying { get { return playing != null; } }
 		public bool IsPlaying(string name) { return playing == name; }
 		public bool Play() { return Play(clip != null ? clip.name : null); }
 		public bool Play(string name) {
 			if (name == null) return false;
-			playing = name; history.Add(name); this[name].time = 0f;
+			playing = name; history.Add(name);
 			return true;
 		}
 		public bool Play(string name, PlayMode mode) { return Play(name); }
@@ -160,7 +151,6 @@ namespace UnityEngine {
 		public AnimationState CrossFadeQueued(string name, float fadeLength) { return CrossFadeQueued(name); }
 		public AnimationState CrossFadeQueued(string name, float fadeLength, QueueMode queue) { return CrossFadeQueued(name); }
 		public void Stop() { playing = null; }
-		public void Stop(string name) { if (playing == name) playing = null; }
 	}
 	public class Animator : Behaviour {
 		public float speed = 1f;
@@ -168,12 +158,7 @@ namespace UnityEngine {
 		/// <summary>The triggers set and states played, in order, for the host to read.</summary>
 		public readonly List<string> history = new List<string>();
 		public void SetTrigger(string name) { parameters[name] = true; history.Add(name); }
-		public void ResetTrigger(string name) { parameters[name] = false; }
-		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
-		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
 		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
 		public void Play(string state) { history.Add(state); }
 		public void Play(string state, int layer, float normalizedTime) { history.Add(state); }

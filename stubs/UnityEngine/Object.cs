@@ -29,11 +29,6 @@ namespace UnityEngine {
 			if (IsNull(obj)) return;
 			StandIn.ScheduleDestroy(obj, Time.time + t);
 		}
-		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) StandIn.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object obj) {
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (go) go.transform.root.gameObject.keepOnLoad = true;
-		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) {
 			foreach (GameObject go in StandIn.Objects())
@@ -103,7 +98,7 @@ namespace UnityEngine {
 
 	public sealed class GameObject : Object {
 		internal readonly List<Component> components = new List<Component>();
-		internal bool selfActive = true, keepOnLoad;
+		internal bool selfActive = true;
 		public string tag = "Untagged";
 		public int layer;
 		public Transform transform { get; private set; }
@@ -133,7 +128,6 @@ namespace UnityEngine {
 			}
 		}
 		IEnumerable<Behaviour> AllBehaviours() { return transform.SelfAndDescendants().SelectMany(t => t.gameObject.components.OfType<Behaviour>()).ToList(); }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) { return AddComponent(type, true); }
@@ -153,16 +147,8 @@ namespace UnityEngine {
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return Typed(components.Where(c => !c.destroyed && type.IsInstanceOfType(c)), type); }
-		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
-		public Component GetComponentInChildren(Type type) { return InChildren(type, false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return InChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return Typed(InChildren(type, includeInactive), type); }
-		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-		public Component GetComponentInParent(Type type) {
-			for (Transform t = transform; t != null; t = t.parent) { Component c = t.gameObject.GetComponent(type); if (c) return c; }
-			return null;
-		}
 		IEnumerable<Component> InChildren(Type type, bool includeInactive) {
 			return transform.SelfAndDescendants().Where(t => includeInactive || t.gameObject.activeInHierarchy)
 				.SelectMany(t => t.gameObject.components).Where(c => !c.destroyed && type.IsInstanceOfType(c));
@@ -200,15 +186,11 @@ namespace UnityEngine {
 		public Transform transform { get { return gameObjectRef.transform; } }
 		public override string name { get { return gameObjectRef.name; } set { gameObjectRef.name = value; } }
 		public string tag { get { return gameObjectRef.tag; } set { gameObjectRef.tag = value; } }
-		public bool CompareTag(string t) { return gameObjectRef.tag == t; }
 		public T GetComponent<T>() { return gameObjectRef.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObjectRef.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObjectRef.GetComponent(type); }
-		public T[] GetComponents<T>() { return gameObjectRef.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return gameObjectRef.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObjectRef.GetComponentsInChildren<T>(includeInactive); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return gameObjectRef.GetComponentsInChildren(type, includeInactive); }
-		public T GetComponentInParent<T>() { return gameObjectRef.GetComponentInParent<T>(); }
 		public void SendMessage(string method) { gameObjectRef.SendMessage(method); }
 		public void SendMessage(string method, object value) { gameObjectRef.SendMessage(method, value); }
 		public void SendMessage(string method, SendMessageOptions options) { gameObjectRef.SendMessage(method, options); }
@@ -238,25 +220,15 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		internal readonly List<Coroutine> routines = new List<Coroutine>();
-		internal readonly List<StandIn.Invocation> invokes = new List<StandIn.Invocation>();
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StandIn.Start(this, routine); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, StandIn.NoArg); }
 		public Coroutine StartCoroutine(string method, object value) {
 			return StandIn.Start(this, (IEnumerator)StandIn.Invoke(this, method, value));
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in routines.ToList()) if (c.routine == routine) c.Stop(); }
-		public void StopCoroutine(string method) { foreach (Coroutine c in routines.ToList()) if (c.method == method) c.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine c in routines.ToList()) c.Stop(); }
 		internal override void StopRoutines() { StopAllCoroutines(); }
 
-		public void Invoke(string method, float time) { invokes.Add(new StandIn.Invocation { method = method, at = Time.time + time, repeat = -1 }); }
-		public void InvokeRepeating(string method, float time, float repeatRate) { invokes.Add(new StandIn.Invocation { method = method, at = Time.time + time, repeat = repeatRate }); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string method) { invokes.RemoveAll(i => i.method == method); }
-		public bool IsInvoking(string method) { return invokes.Any(i => i.method == method); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 

@@ -42,8 +42,7 @@ namespace UnityEngine {
 
 	public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
 	public class Rigidbody : Component {
-		public Vector3 velocity, angularVelocity, force;
-		public bool isKinematic, useGravity = true;
+		public Vector3 velocity, force;
 		public float mass = 1f;
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode mode) {
@@ -63,7 +62,6 @@ namespace UnityEngine {
 	public static class Physics {
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		public const int DefaultRaycastLayers = -5;
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, Mathf.Infinity, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) {
 			hit = new RaycastHit();
@@ -78,18 +76,13 @@ namespace UnityEngine {
 			return hit.collider != null;
 		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Raycast(new Ray(origin, direction), out hit, maxDistance); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(new Ray(origin, direction), out RaycastHit hit, maxDistance); }
 	}
 
 	public class Camera : Behaviour {
 		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, depth;
 		public bool orthographic;
 		public float[] layerCullDistances = new float[32];
-		public int cullingMask = -1;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 		public static Camera main {
 			get {
 				return StandIn.Objects().Where(g => g.activeInHierarchy && g.tag == "MainCamera")
@@ -105,15 +98,10 @@ namespace UnityEngine {
 			float h = HalfHeight(l.z);
 			return new Vector3(0.5f + l.x / (h * aspect) * 0.5f, 0.5f + l.y / h * 0.5f, l.z);
 		}
-		public Vector3 WorldToScreenPoint(Vector3 position) {
-			Vector3 v = WorldToViewportPoint(position);
-			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-		}
 		public Vector3 ViewportToWorldPoint(Vector3 v) {
 			float h = HalfHeight(v.z);
 			return World(new Vector3((v.x * 2f - 1f) * h * aspect, (v.y * 2f - 1f) * h, v.z));
 		}
-		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
 		public Ray ViewportPointToRay(Vector3 v) {
 			Vector3 near = ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane));
 			return new Ray(near, orthographic ? transform.forward : near - transform.position);

@@ -13,10 +13,7 @@ namespace UnityEngine {
 	public static class Time {
 		public static float time, deltaTime, unscaledTime, unscaledDeltaTime, timeScale = 1f, fixedDeltaTime = 0.02f;
 		public static int frameCount;
-		internal static float levelStart;
-		public static float timeSinceLevelLoad { get { return time - levelStart; } }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = levelStart = 0f; timeScale = 1f; frameCount = 0; }
+		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0f; timeScale = 1f; frameCount = 0; }
 		internal static void Advance(float step) {
 			frameCount++;
 			unscaledDeltaTime = step;
@@ -28,13 +25,11 @@ namespace UnityEngine {
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch {
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13 }
+	public enum KeyCode { None = 0, Escape = 27 }
 
 	public static class Input {
 		static readonly List<Touch> current = new List<Touch>();
@@ -71,7 +66,6 @@ namespace UnityEngine {
 		public static bool HasKey(string key) { return ints.ContainsKey(key) || floats.ContainsKey(key) || strings.ContainsKey(key); }
 		public static void DeleteKey(string key) { Forget(key); }
 		public static void DeleteAll() { ints.Clear(); floats.Clear(); strings.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Application {
@@ -125,7 +119,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public sealed class WWW : IDisposable {
+	public sealed class WWW {
 		/// <summary>Host setting: a URL's host name mapped to an address on this machine, with an optional port ("127.0.0.1:8080").</summary>
 		public static readonly Dictionary<string, string> HostAddresses = new Dictionary<string, string>();
 		readonly Task<string> request;
@@ -146,11 +140,10 @@ namespace UnityEngine {
 		public bool isDone { get { return request.IsCompleted; } }
 		public string text { get { return request.Result; } }
 		public string error { get { request.Wait(); return failure; } }
-		public void Dispose() { }
 	}
 
 	/// <summary>The Android device's Java bridge: an activity, its package manager, and records of other calls.</summary>
-	public class AndroidJavaObject : IDisposable {
+	public class AndroidJavaObject {
 		/// <summary>Host setting: the package ids installed on the device.</summary>
 		public static readonly List<string> InstalledPackages = new List<string>();
 		/// <summary>Every new object and call, for the host to read.</summary>
@@ -172,7 +165,6 @@ namespace UnityEngine {
 			return typeof(T) == typeof(string) ? (T)(object)field : default(T);
 		}
 		public T CallStatic<T>(string method, params object[] args) { return Call<T>(method, args); }
-		public void Dispose() { }
 	}
 	public class AndroidJavaClass : AndroidJavaObject {
 		public AndroidJavaClass(string className) : base(className) { }

@@ -29,8 +29,6 @@ namespace UnityEngine.SocialPlatforms {
 	public interface ILocalUser {
 		void Authenticate(Action<bool> callback);
 		bool authenticated { get; }
-		string userName { get; }
-		string id { get; }
 	}
 
 	public interface ISocialPlatform {
@@ -39,7 +37,7 @@ namespace UnityEngine.SocialPlatforms {
 
 	// The engine's default platform, active until another one (Play Games) is activated.
 	public class Local : ISocialPlatform {
-		readonly LocalUser user = new LocalUser { userName = "Lerpz", id = "42" };
+		readonly LocalUser user = new LocalUser();
 		public ILocalUser localUser { get { return user; } }
 	}
 }
@@ -47,8 +45,6 @@ namespace UnityEngine.SocialPlatforms {
 namespace UnityEngine.SocialPlatforms.Impl {
 	public class LocalUser : ILocalUser {
 		public bool authenticated { get; set; }
-		public string userName { get; set; } = "";
-		public string id { get; set; } = "";
 		public void Authenticate(Action<bool> callback) {
 			authenticated = true;
 			if (callback != null) callback(true);

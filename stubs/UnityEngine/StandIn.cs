@@ -53,7 +53,6 @@ namespace UnityEngine {
 			live = Behaviours().Where(b => b.started).ToList();
 			Each(live, "FixedUpdate");
 			Each(live, "Update");
-			foreach (MonoBehaviour m in live.OfType<MonoBehaviour>()) StepInvokes(m);
 			foreach (MonoBehaviour m in live.OfType<MonoBehaviour>()) foreach (Coroutine c in m.routines.ToList()) c.Step(false);
 			Each(live, "LateUpdate");
 			Each(live, "OnGUI");
@@ -93,14 +92,6 @@ namespace UnityEngine {
 		static void Coroutined(Behaviour b, object result) {
 			if (result is IEnumerator e && b is MonoBehaviour m) Start(m, e);
 		}
-		static void StepInvokes(MonoBehaviour m) {
-			foreach (Invocation i in m.invokes.ToList()) {
-				if (i.at > Time.time || !m.isActiveAndEnabled) continue;
-				if (i.repeat < 0) m.invokes.Remove(i); else i.at += Math.Max(i.repeat, 0.0001f);
-				Coroutined(m, Invoke(m, i.method, NoArg));
-			}
-		}
-		internal class Invocation { public string method; public float at, repeat; }
 
 		static MethodInfo[] Find(Type type, string name) {
 			if (!methods.TryGetValue((type, name), out MethodInfo[] found)) {
@@ -188,9 +179,8 @@ namespace UnityEngine {
 
 		internal static void LoadNow(string scene) {
 			foreach (GameObject go in objects.ToList())
-				if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
+				if (!go.destroyed && go.transform.parent == null) DestroyNow(go);
 			SceneManager.active = new Scene { name = scene, buildIndex = Scenes.IndexOf(scene) };
-			Time.levelStart = Time.time;
 			SceneLoaded?.Invoke(scene);
 		}
 
@@ -247,7 +237,6 @@ namespace UnityEngine {
 	public sealed class Coroutine : YieldInstruction {
 		internal readonly MonoBehaviour owner;
 		internal readonly IEnumerator routine;
-		internal string method;
 		internal bool done;
 		float resumeAt = float.MinValue;
 		int resumeFrame;

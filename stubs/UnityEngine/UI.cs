@@ -8,7 +8,6 @@ using UnityEngine.EventSystems;
 namespace UnityEngine {
 	public class CanvasGroup : Behaviour {
 		public float alpha = 1f;
-		public bool interactable = true, blocksRaycasts = true;
 	}
 }
 
@@ -18,15 +17,11 @@ namespace UnityEngine.Events {
 	public class UnityEvent {
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
 	public class UnityEvent<T0> {
 		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
 	}
 }
@@ -53,7 +48,6 @@ namespace UnityEngine.EventSystems {
 		public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 		public static readonly EventFunction<ISubmitHandler> submitHandler = (h, d) => h.OnSubmit(d);
 		public static readonly EventFunction<IPointerDownHandler> pointerDownHandler = (h, d) => h.OnPointerDown((PointerEventData)d);
-		public static readonly EventFunction<IPointerUpHandler> pointerUpHandler = (h, d) => h.OnPointerUp((PointerEventData)d);
 		public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler {
 			bool any = false;
 			foreach (T h in target.GetComponents<T>())
@@ -73,17 +67,13 @@ namespace UnityEngine.UI {
 	}
 	public class Image : Graphic {
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
-	public class Selectable : Behaviour {
-		public bool interactable = true;
-	}
-	public class Button : Selectable, ISubmitHandler {
+	public class Button : Behaviour, ISubmitHandler {
 		public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
-		public void OnSubmit(BaseEventData eventData) { if (isActiveAndEnabled && interactable) onClick.Invoke(); }
+		public void OnSubmit(BaseEventData eventData) { if (isActiveAndEnabled) onClick.Invoke(); }
 	}
-	public class Toggle : Selectable {
+	public class Toggle : Behaviour {
 		public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
 		bool value;
