@@ -15,7 +15,6 @@ namespace UnityEngine {
 		bool isEnabled = true;
 		Material shared, own;
 		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
-		public Material sharedMaterial { get { return shared; } set { shared = value; own = null; } }
 		public Material material {
 			get { if (own == null) own = shared == null ? new Material() : new Material(shared); return own; }
 			set { shared = value; own = value; }

@@ -22,7 +22,6 @@ namespace UnityEngine {
 			if (p != null) p.children.Add(this);
 			if (worldPositionStays) { position = pos; rotation = rot; }
 		}
-		public Transform root { get { Transform t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
 		internal IEnumerable<Transform> SelfAndDescendants() {
 			yield return this;
 			foreach (Transform c in children.ToList())
