@@ -52,20 +52,6 @@ public class AndroidNativeSound : MonoBehaviour
 		startTimerCemeteryID = AndroidNativeAudio.load ("Start_Timer_Cemetery.wav");
 	}
 
-	// The next scene's AndroidNativeSound loads its own copies, so this one gives its files back.
-	void OnDestroy ()
-	{
-		EndPointsSound_Stop ();
-		int[] fileIDs = { FileID, accessDeniedID, unlockedCharacterID, itemPickupID, itemPickupCemeteryID,
-			endLevelID, winkID, jumpID, halfPointsID, endPointsID, gameOverID, gameOverCemeteryID,
-			startTimerID, startTimerCemeteryID };
-		foreach (int fileID in fileIDs) {
-			if (fileID != 0) {
-				AndroidNativeAudio.unload (fileID);
-			}
-		}
-	}
-
 	// Gives the stream id, 0 when nothing plays (muted or not loaded yet).
 	int PlaySound (int fileID)
 	{

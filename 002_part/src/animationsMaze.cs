@@ -8,7 +8,6 @@ public class animationsMaze : MonoBehaviour {
 	public AnimationClip run;
 	public AnimationClip idle;
 	public AnimationClip jump;
-	public AnimationClip fall;
 
 	bool isOffGround; // is in air or can jump
 	int hitMazeNumber; // hits taken since the start or the last continue; the sixth is the death

@@ -21,7 +21,6 @@ public static class AndroidNativeAudio {
 		return lastFileID;
 	}
 
-	public static void unload(int fileID) { Files.Remove(fileID); }
 
 	// Like the device's SoundPool, a file that is not loaded does not play and gives stream id 0.
 	public static int play(int fileID, float leftVolume = 1, float rightVolume = -1, int priority = 1, int loop = 0, float rate = 1) {
