@@ -1,5 +1,5 @@
 // Stand-in for the game engine's player loop (UnityEngine): the host runs frames with StandIn.Frame,
-// which calls the scripts' message methods, steps coroutines and invokes, and carries out Destroy and
+// which calls the scripts' message methods, steps coroutines, and carries out Destroy and
 // scene loads. StandIn.Fill is the host's scene-load helper. Nothing is drawn or simulated.
 using System;
 using System.Collections;
@@ -65,10 +65,10 @@ namespace UnityEngine {
 		}
 		/// <summary>Runs n frames of the given step.</summary>
 		public static void Frames(int n, float step = 1f / 60f) { for (int i = 0; i < n; i++) Frame(step); }
-		/// <summary>Runs frames of the given step until the given seconds of game time have passed.</summary>
+		/// <summary>Runs frames of the given step until the given seconds have passed (unscaled, so a pause ends too).</summary>
 		public static void Seconds(float seconds, float step = 0.1f) {
-			float end = Time.time + seconds - 0.0001f;
-			while (Time.time < end) Frame(step);
+			float end = Time.unscaledTime + seconds - 0.0001f;
+			while (Time.unscaledTime < end) Frame(step);
 		}
 
 		static List<Behaviour> Behaviours() {
