@@ -110,7 +110,7 @@ public class LevelTests : SceneTest {
 		t.pointSlowerNumber = 1;
 		t.arrowsDownEffect.SetActive(false);
 		ads.gui_zeropoints.SetActive(false);
-		StandIn.Frames(3, .001f);
+		StandIn.Frames(3, .02f);
 		return t;
 	}
 	[Fact]
@@ -121,19 +121,24 @@ public class LevelTests : SceneTest {
 		t.SendMessage("OnTriggerEnter", Tagged());
 		Assert.False(t.boxCollStart.enabled || t.StartTexture.activeSelf);
 		Assert.True(t.effectObj.activeSelf);
-		StandIn.Frames(29, .001f);
+		StandIn.Frames(29, .02f);
 		Assert.Equal("31", t.DisplayTimerPoints.text);
-		Assert.False(t.arrowsDownEffect.activeSelf);
-		StandIn.Frames(1, .001f);
 		Assert.True(t.arrowsDownEffect.activeSelf);
-		StandIn.Frames(9, .001f);
+		t.arrowsDownEffect.SetActive(false);
+		StandIn.Frames(1, .02f);
+		Assert.True(t.arrowsDownEffect.activeSelf);
+		gui.Pause_Game();
+		StandIn.Seconds(1);
+		Assert.Equal("30", t.DisplayTimerPoints.text);
+		gui.UnPause_Game();
+		StandIn.Frames(1, .1f);
 		Assert.Equal("Start_Timer.wav Half_Points.wav", Sounds());
-		StandIn.Frames(1, .001f);
+		StandIn.Frames(1, .1f);
 		Assert.EndsWith("End_Points.wav", Sounds());
-		StandIn.Frames(20, .001f);
+		StandIn.Frames(4, .1f);
 		Assert.Equal(0, t.timePoints2);
 		Assert.False(ads.gui_zeropoints.activeSelf);
-		Frame();
+		StandIn.Frames(1, .02f);
 		Assert.True(ads.gui_zeropoints.activeSelf);
 		Assert.False(music.audioSourceVoices.enabled || music.audioSourceMusic.activeSelf);
 		Assert.Equal("Start_Timer.wav Half_Points.wav End_Points.wav Game_Over.wav", Sounds());
@@ -142,11 +147,11 @@ public class LevelTests : SceneTest {
 	public void C6_TimerStartLineRulesAndCemeterySounds() {
 		var t = Timer(25, 2);
 		t.SendMessage("OnTriggerEnter", Tagged("Enemy"));
-		StandIn.Frames(3, .001f);
+		StandIn.Frames(3, .02f);
 		Assert.True(t.boxCollStart.enabled);
 		Assert.Equal(1, t.timePoints2);
 		t.SendMessage("OnTriggerEnter", Tagged());
-		StandIn.Frames(5, .001f);
+		StandIn.Frames(5, .02f);
 		Assert.Equal("0", t.DisplayTimerPoints.text);
 		Assert.Equal("Start_Timer_Cemetery.wav Half_Points.wav End_Points.wav Game_Over_Cemetery.wav", Sounds());
 	}
@@ -161,7 +166,7 @@ public class LevelTests : SceneTest {
 		Frame();
 		GUI_Controller.score = 4; GUI_Controller.scoreFlowers = 3; GUI_Controller.scoreMushrooms = 2;
 		t.SendMessage("OnTriggerEnter", Tagged());
-		StandIn.Frames(1, .001f);
+		StandIn.Frames(1, .02f);
 		e.SendMessage("OnTriggerEnter", Tagged());
 		return e;
 	}
@@ -283,7 +288,7 @@ public class LevelTests : SceneTest {
 		var g = Make<rotateGuns>();
 		foreach (var t in new[] { r.transform, c.transform, w.transform, g.gunObj.transform }) t.rotation = tilt;
 		StandIn.Seconds(2);
-		Turned(Quaternion.Euler(0, 10, 0) * tilt, r.transform);
+		Turned(Quaternion.Euler(0, 10 * Mathf.Rad2Deg, 0) * tilt, r.transform);
 		Turned(Quaternion.Euler(0, 40, 0) * tilt, c.transform);
 		Turned(tilt * Quaternion.Euler(0, 40, 0), w.transform);
 		Turned(tilt * Quaternion.Euler(0, 50, 0), g.gunObj.transform);

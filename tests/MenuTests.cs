@@ -383,5 +383,7 @@ public class MenuTests : SceneTest {
 		Assert.Equal(new KeyValuePair<string, long>("leaderboard_sum_points", 1234), Social.ReportedScores.Single());
 		g.Open_Settings_GUI(); g.Open_SignOutGP_GUI(); g.Exit_SignOutGP_confirmed_GUI();
 		Assert.False(Social.localUser.authenticated); Assert.True(g.GUI_Menu_Settings.activeSelf);
+		gp.SendMessage("Achievement_Shotgun_Unlocked");
+		Assert.Single(Social.ReportedProgress);
 	}
 }

@@ -4,6 +4,8 @@ using UnityEngine;
 using Xunit;
 
 public class PlayerTests : SceneTest {
+	// The fixed step at the frame rate of Frame (60 fps), so each frame runs one FixedUpdate.
+	public PlayerTests() { Time.fixedDeltaTime = 1f / 60; }
 	static void Turned(float yaw, Transform t) { Assert.True(Quaternion.Angle(Quaternion.Euler(0, yaw, 0), t.rotation) < 0.1f, "yaw " + t.eulerAngles.y); }
 	static Vector2 Stick { set { UltimateJoystick.Positions["Movement"] = value; } }
 	static string Sound() { return AndroidNativeAudio.Files[AndroidNativeAudio.Played.Last()]; }
@@ -283,10 +285,14 @@ public class PlayerTests : SceneTest {
 	public void B9_MusicSwitcherVoicesMusicAndEffects() {
 		var ms = Make<musicSwitcher>();
 		var voices = ms.audioSourceVoices;
+		var music = ms.audioSourceMusic.AddComponent<AudioSource>();
+		music.Play();
 		Frame();
 		musicSwitcher.Instance.StopVoices();
 		musicSwitcher.Instance.StopMusic();
-		Assert.False(voices.enabled || ms.audioSourceMusic.activeSelf);
+		Assert.False(voices.enabled || ms.audioSourceMusic.activeSelf || music.isPlaying);
+		ms.gameObject.SendMessage("AudioHitScream_Enemy");
+		Assert.Empty(voices.played);
 		musicSwitcher.Instance.PlayVoices();
 		musicSwitcher.Instance.PlayMusic();
 		Assert.True(voices.enabled && ms.audioSourceMusic.activeSelf);

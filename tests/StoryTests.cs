@@ -162,6 +162,7 @@ public class StoryTests : Rig {
 		g._CRC4 = h._CRC4 = c._CRCcongrats = p;
 		Off(g.tutorial_gold, g.tutorial_gold_campath, g.tutorial_gold_INFO, h.tutorial_gold_campath, h.StoryTextUI, c.tutorial_infograph_congrats);
 		h.CamF_zoom_old.enabled = false;
+		c._GPautentication1.gameObject.SetActive(true);
 		Frame();
 		Enter(g);
 		Enter(h);
@@ -214,6 +215,7 @@ public class StoryTests : Rig {
 	[Fact]
 	public void E9_AchievementZonesReportOnce() {
 		var gp = Play();
+		Frame();
 		var ids = new Dictionary<string, string> {
 			["achievementTrig_love"] = "achievement_love_dynamites", ["achievementTrig_mechanic"] = "achievement_mechanic",
 			["achievementTrig_mines"] = "achievement_mines", ["achievementTrig_gotTime"] = "achievement_got_time",

@@ -10,6 +10,8 @@ public static class AndroidNativeAudio {
 	public static List<int> Stopped = new List<int>();	// stream ids, in order
 	static int lastFileID, lastStreamID;
 
+	internal static void Reset() { PoolMade = Paused = false; Files.Clear(); Played.Clear(); Stopped.Clear(); lastFileID = lastStreamID = 0; }
+
 	public static void makePool(int maxStreams = 16) { PoolMade = true; }
 
 

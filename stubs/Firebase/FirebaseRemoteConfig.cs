@@ -38,10 +38,15 @@ namespace Firebase.RemoteConfig {
 		public static Dictionary<string, object> ServerValues = new Dictionary<string, object>();
 
 		static readonly object sync = new object();
-		static Dictionary<string, string> defaults = new Dictionary<string, string>();
-		static Dictionary<string, string> active = new Dictionary<string, string>();
-		static Dictionary<string, string> fetched;
-		static readonly ConfigInfo info = new ConfigInfo { LastFetchStatus = LastFetchStatus.Pending };
+		static Dictionary<string, string> defaults, active, fetched;
+		static ConfigInfo info;
+		static FirebaseRemoteConfig() { Reset(); }
+		internal static void Reset() {
+			lock (sync) {
+				ServerValues.Clear(); defaults = new Dictionary<string, string>(); active = new Dictionary<string, string>(); fetched = null;
+				info = new ConfigInfo { LastFetchStatus = LastFetchStatus.Pending };
+			}
+		}
 
 		public static ConfigInfo Info { get { return info; } }
 

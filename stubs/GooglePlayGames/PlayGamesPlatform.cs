@@ -10,6 +10,7 @@ namespace GooglePlayGames {
 
 		public static PlayGamesPlatform Instance { get { if (instance == null) instance = new PlayGamesPlatform(); return instance; } }
 		public ILocalUser localUser { get { return user; } }
+		internal static void Reset() { instance = null; }
 
 		public static PlayGamesPlatform Activate() {
 			Social.Active = Instance;

@@ -4,8 +4,9 @@ using System.IO;
 
 public static class LocalizationSupport {
 	// Settings: the folder of the strings files and the current language.
-	public static string Folder = Path.Combine(AppContext.BaseDirectory, "Localization");
-	public static string Language = "English";
+	public static string Folder, Language;
+	static LocalizationSupport() { Reset(); }
+	internal static void Reset() { Folder = Path.Combine(AppContext.BaseDirectory, "Localization"); Language = "English"; }
 
 	// The value of the key's first line in the current language's file; the key itself when absent.
 	public static string GetString(string key) {

@@ -100,13 +100,15 @@ namespace UnityEngine {
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
 		public bool loop, mute;
+		// A disabled source, or one on an inactive object, plays nothing; disabling or deactivating it stops it.
 		public bool isPlaying { get; private set; }
 		/// <summary>Every clip played, for the host to read.</summary>
 		public readonly List<AudioClip> played = new List<AudioClip>();
-		public void Play() { isPlaying = true; played.Add(clip); }
+		public void Play() { if (isActiveAndEnabled) { isPlaying = true; played.Add(clip); } }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { played.Add(c); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { played.Add(c); }
+		public void PlayOneShot(AudioClip c) { if (isActiveAndEnabled) played.Add(c); }
+		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
+		void OnDisable() { isPlaying = false; }
 	}
 	public class AudioListener : Behaviour {
 		public static float volume = 1f;

@@ -13,13 +13,20 @@ namespace UnityEngine {
 	public static class Time {
 		public static float time, deltaTime, unscaledTime, unscaledDeltaTime, timeScale = 1f, fixedDeltaTime = 0.02f;
 		public static int frameCount;
-		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0f; timeScale = 1f; frameCount = 0; }
+		static float fixedPending;	// scaled time that no fixed step has covered yet
+		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = fixedPending = 0f; timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0; }
 		internal static void Advance(float step) {
 			frameCount++;
 			unscaledDeltaTime = step;
 			unscaledTime += step;
 			deltaTime = step * timeScale;
 			time += deltaTime;
+		}
+		/// <summary>How many fixed steps this frame's scaled time completes: none, one or several.</summary>
+		internal static int FixedSteps() {
+			int n = 0;
+			for (fixedPending += deltaTime; fixedPending >= fixedDeltaTime - 1e-6f; fixedPending -= fixedDeltaTime) n++;
+			return n;
 		}
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Social API (UnityEngine.Social, UnityEngine.SocialPlatforms; sign-in service, plain): the local user signs in at once; reported progress and scores are recorded for the host and answered with success.
+// Stand-in for Unity's Social API (UnityEngine.Social, UnityEngine.SocialPlatforms; sign-in service, plain): the local user signs in at once; a signed-in user's progress and scores are recorded for the host and answered with success, a signed-out user's are refused.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -14,11 +14,13 @@ namespace UnityEngine {
 		public static ILocalUser localUser { get { return Active.localUser; } }
 
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) {
+			if (!localUser.authenticated) { if (callback != null) callback(false); return; }
 			ReportedProgress.Add(new KeyValuePair<string, double>(achievementID, progress));
 			if (callback != null) callback(true);
 		}
 
 		public static void ReportScore(long score, string board, Action<bool> callback) {
+			if (!localUser.authenticated) { if (callback != null) callback(false); return; }
 			ReportedScores.Add(new KeyValuePair<string, long>(board, score));
 			if (callback != null) callback(true);
 		}

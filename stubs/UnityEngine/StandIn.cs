@@ -33,9 +33,11 @@ namespace UnityEngine {
 			QualitySettings.Reset(); Physics.gravity = new Vector3(0, -9.81f, 0); CharacterController.Reset();
 			AndroidJavaObject.Reset(); WWW.HostAddresses.Clear(); Random.InitState(0);
 			Advertisements.Advertisement.Ready = true; Advertisements.Advertisement.Result = Advertisements.ShowResult.Finished;
-			Advertisements.Advertisement.Shown.Clear(); UltimateJoystick.Positions.Clear(); global::Firebase.RemoteConfig.FirebaseRemoteConfig.ServerValues.Clear();
-			Social.ReportedProgress.Clear(); Social.ReportedScores.Clear(); GoogleAnalytics.LoggedScreens.Clear(); GoogleAnalytics.instance = null; AndroidNativeAudio.Played.Clear();
-			AdmobVNTIS.BannerShown = AdmobVNTIS_Interstitial.Loaded = false; AdmobVNTIS_Interstitial.ShowCalls = 0;
+			Advertisements.Advertisement.Shown.Clear(); UltimateJoystick.Positions.Clear(); global::Firebase.RemoteConfig.FirebaseRemoteConfig.Reset();
+			Social.ReportedProgress.Clear(); Social.ReportedScores.Clear(); Social.Active = new SocialPlatforms.Local(); global::GooglePlayGames.PlayGamesPlatform.Reset();
+			GoogleAnalytics.LoggedScreens.Clear(); GoogleAnalytics.instance = null; AndroidNativeAudio.Reset(); LocalizationSupport.Reset();
+			AdmobVNTIS.BannerShown = AdmobVNTIS_Interstitial.Loaded = false;
+			AdmobVNTIS.BannerShowCalls = AdmobVNTIS.BannerHideCalls = AdmobVNTIS_Interstitial.LoadCalls = AdmobVNTIS_Interstitial.ShowCalls = 0;
 		}
 
 		internal static void Register(GameObject go) { objects.Add(go); }
@@ -51,7 +53,9 @@ namespace UnityEngine {
 			var live = Behaviours();
 			foreach (Behaviour b in live) if (b.isActiveAndEnabled && !b.started) { b.started = true; Coroutined(b, Call(b, "Start")); }
 			live = Behaviours().Where(b => b.started).ToList();
-			Each(live, "FixedUpdate");
+			float frameDelta = Time.deltaTime;
+			for (int n = Time.FixedSteps(); n > 0; n--) { Time.deltaTime = Time.fixedDeltaTime; Each(live, "FixedUpdate"); }
+			Time.deltaTime = frameDelta;
 			Each(live, "Update");
 			foreach (MonoBehaviour m in live.OfType<MonoBehaviour>()) foreach (Coroutine c in m.routines.ToList()) c.Step(false);
 			Each(live, "LateUpdate");

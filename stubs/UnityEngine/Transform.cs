@@ -76,7 +76,8 @@ namespace UnityEngine {
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		[System.Obsolete] public void RotateAround(Vector3 axis, float angle) { Rotate(axis, angle, Space.World); }
+		// The obsolete form takes its angle in radians, as the engine's native call does.
+		[System.Obsolete] public void RotateAround(Vector3 axis, float angle) { Rotate(axis, angle * Mathf.Rad2Deg, Space.World); }
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
