@@ -95,8 +95,13 @@ public class MenuTests : SceneTest {
 	public void F3_GuiControllerSoundAndQualitySavedAndRestored() {
 		var g = Menu(); Frame();
 		Assert.False(g.Quality_Settings.isOn);
-		g.Sounds_Settings.isOn = true; g.Sounds_Settings.isOn = false;
+		g.Sounds_Settings.isOn = true;
+		int plays = AndroidNativeAudio.Played.Count;
+		g.Sounds_Settings.isOn = false;
 		Assert.Equal(0f, AudioListener.volume); Assert.True(Has("Audio_Muted")); Assert.False(Has("Audio_Unmuted"));
+		Assert.Equal(plays + 1, AndroidNativeAudio.Played.Count); Assert.Equal("Menu_Plop.wav", LastSound);
+		g.Open_Settings_GUI();
+		Assert.Equal(plays + 1, AndroidNativeAudio.Played.Count);
 		g.Quality_Settings.isOn = true;
 		Assert.Equal(3, QualitySettings.GetQualityLevel()); Assert.True(Has("Hi_Quality"));
 		AudioListener.volume = 1f; QualitySettings.SetQualityLevel(0);

@@ -232,9 +232,11 @@ public class PlayerTests : SceneTest {
 		uc.gameObject.BroadcastMessage("Maze_Hit_Melee");
 		Assert.Same(gui.healthbar_2hit, gui.healthbar.sprite);
 		for (int i = 0; i < 4; i++) uc.gameObject.BroadcastMessage("Maze_Hit");
+		uc.gameObject.BroadcastMessage("Maze_Hit_Melee");
 		Assert.Same(gui.healthbar_6hit, gui.healthbar.sprite);
 		Assert.Equal("fall", m.anim2.playing);
 		Assert.Equal(2, PlayerPrefs.GetInt("LivesNumber"));
+		Assert.Single(m.anim2.history, "fall");
 		gui.ContinueOrShopButton();
 		Assert.Equal("idle", m.anim2.playing);
 		uc.gameObject.BroadcastMessage("Maze_Hit");

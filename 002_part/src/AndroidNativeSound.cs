@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Sound effects played through the device's native sound pool. The pool is made in Awake, so
 /// GUI_Controller's checkSoundPoolBool already passes in its Start; the files are loaded in Start.
-/// While muted, nothing new plays.
+/// While muted, nothing new plays but the one sound asked for right after the mute (the menu's
+/// "last sound").
 /// </summary>
 public class AndroidNativeSound : MonoBehaviour
 {
@@ -27,6 +28,7 @@ public class AndroidNativeSound : MonoBehaviour
 	int startTimerCemeteryID;
 	int endPointsStreamID;	// the playing end-points warning, so it can be stopped
 	bool muted;
+	bool lastSound;	// the next sound plays even though muted
 
 	void Awake ()
 	{
@@ -55,7 +57,9 @@ public class AndroidNativeSound : MonoBehaviour
 	// Gives the stream id, 0 when nothing plays (muted or not loaded yet).
 	int PlaySound (int fileID)
 	{
-		if (muted || fileID == 0) {
+		bool last = lastSound;
+		lastSound = false;
+		if (muted && !last || fileID == 0) {
 			return 0;
 		}
 		return AndroidNativeAudio.play (fileID);
@@ -91,6 +95,7 @@ public class AndroidNativeSound : MonoBehaviour
 	public void NativeSound_Mute ()
 	{
 		muted = true;
+		lastSound = true;
 		AndroidNativeAudio.pauseAll ();
 	}
 

@@ -88,6 +88,9 @@ public class animationsMaze : MonoBehaviour {
 
 	// An enemy's shot or melee blow: one more hit, shown on the health bar.
 	public void Maze_Hit () {
+		if (hitMazeNumber >= 6) {
+			return;	// dead already: later hits count nothing until Maze_Continue_After_Death
+		}
 		hitMazeNumber++;
 		GUIscript2.Instance.Healthbar (hitMazeNumber);
 	}
