@@ -65,6 +65,12 @@ public class CombatTests : Rig {
 		Assert.Equal("standShootSecondary", E.GetComponent<Animation>().playing);
 		S.SendMessage("OnTriggerExit", P.character);
 		Assert.False(S.isMazeVisible || S._shootmode.activeSelf || bar.activeSelf);
+		S.SendMessage("OnTriggerStay", P.character);
+		Frame();
+		E.enemyDead = true;
+		S.SendMessage("OnTriggerStay", P.character);
+		StandIn.Seconds(0.3f);
+		Assert.False(S._shootmode.activeSelf || EnemySight.isSomeTulsgornActive);
 	}
 
 	[Fact]
@@ -215,16 +221,22 @@ public class CombatTests : Rig {
 	[Fact]
 	public void D3_HowitzerShellKillsOnArrival() {
 		var se = Gun("Weapon_Howitzer");
+		se.projectile.tag = "projectile";
+		se.projectile.gameObject.AddComponent<BoxCollider>();
 		Tap();
 		Assert.Equal(new[] { "rpg_shoot" }, se._animHowitzer.GetComponent<Animator>().history);
 		Assert.Contains(Mu.clipAudioHowitzerStart, Mu.audioSourceVoices.played);
-		Assert.NotNull(GameObject.Find("projectile(Clone)"));
+		var first = GameObject.Find("projectile(Clone)");
+		first.name = "first shell";
 		Assert.False(E.enemyDead);
-		Enter(se, "projectile");
+		StandIn.Seconds(0.8f);
+		Tap();
+		se.SendMessage("OnTriggerEnter", first.GetComponent<Collider>());
 		Frame();
 		Assert.True(E.enemyDead && se.explosion_Howitzer.activeSelf);
 		Assert.Contains(Mu.clipAudioHowitzerBoom, Mu.audioSourceVoices.played);
-		Assert.Null(GameObject.Find("projectile(Clone)"));
+		Assert.True(first == null);
+		Assert.NotNull(GameObject.Find("projectile(Clone)"));
 	}
 
 	[Fact]

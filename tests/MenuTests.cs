@@ -214,7 +214,7 @@ public class MenuTests : SceneTest {
 		Advertisement.Result = ShowResult.Skipped;
 		ads.WatchVid_Monster1(); ads.ShowRewardedAd();
 		Assert.False(Has("Play_Monster1"));
-		Advertisement.Result = ShowResult.Finished; ads.ShowRewardedAd();
+		Advertisement.Result = ShowResult.Finished; ads.WatchVid_Monster1(); ads.ShowRewardedAd();
 		Assert.Equal("monster1", Key("Play_Monster1"));
 		Advertisement.Ready = false; ads.ShowRewardedAd();
 		Assert.True(g.GUI_Menu_NoInternet.activeSelf); Assert.Equal(2, Advertisement.Shown.Count);
@@ -357,7 +357,9 @@ public class MenuTests : SceneTest {
 		var png = new DirectoryInfo(Application.persistentDataPath).GetFiles("*.png").OrderBy(f => f.LastWriteTime).Last();
 		Assert.True(png.LastWriteTime >= before); Assert.Equal(0x89, File.ReadAllBytes(png.FullName)[0]);
 		Assert.Contains("android.net.Uri.parse(file://" + png.FullName + ")", AndroidJavaObject.Calls);
-		Assert.Contains("android.content.Intent.setType(image/jpeg)", AndroidJavaObject.Calls);
+		Assert.Contains("android.content.Intent.setType(image/png)", AndroidJavaObject.Calls);
+		Assert.Contains("android.content.Intent.putExtra(EXTRA_SUBJECT, Rebus Guess The Movie Game)", AndroidJavaObject.Calls);
+		Assert.Contains(AndroidJavaObject.Calls, c => c.StartsWith("android.content.Intent.putExtra(EXTRA_TEXT, Which Hollywood") && c.EndsWith("id=com.lorrorix.Maze3)"));
 		Assert.StartsWith("android.app.Activity.startActivity(", AndroidJavaObject.Calls.Last());
 	}
 

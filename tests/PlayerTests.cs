@@ -68,6 +68,9 @@ public class PlayerTests : SceneTest {
 		Assert.Equal(8f, crc.velocity.y);
 		Assert.False(steps.isPlaying);
 		Assert.DoesNotContain(Debug.Lines, l => l.StartsWith("Error"));
+		float y = crc.transform.position.y;
+		Frame();
+		Assert.True(crc.transform.position.y > y, "the jump rises");
 	}
 
 	[Fact]
@@ -94,7 +97,9 @@ public class PlayerTests : SceneTest {
 		uc.MoveJump();
 		Assert.Equal(8f, uc.velocity.y);
 		Assert.Equal("Jump.wav", Sound());
+		float y = uc.transform.position.y;
 		Frame();
+		Assert.True(uc.transform.position.y > y, "the jump rises");
 		CharacterController.grounded = false;
 		Frame();
 		Assert.Equal(-9.81f / 60, uc.velocity.y, 4);
@@ -107,6 +112,8 @@ public class PlayerTests : SceneTest {
 	public void B2_UltimateControllerTurnMapAndPopup() {
 		var uc = Player();
 		var cam = Camera.main.transform;
+		cam.position = new Vector3(0, 40, -10);
+		cam.rotation = Quaternion.Euler(10, 0, 0);
 		Frame();
 		uc.StopMoveBecausePopup();
 		Stick = new Vector2(0, 1);
@@ -124,14 +131,15 @@ public class PlayerTests : SceneTest {
 		Frame(30);
 		Turned(0, uc.playerObject);
 		uc.MapEnableBool();
-		Frame(10);
+		Frame(12);
 		Assert.True(UltimateController.mapUp);
 		Assert.Equal(70f, cam.position.y);
 		Assert.Equal(90f, cam.eulerAngles.x, 3);
 		uc.MapEnableBool();
-		Frame(10);
+		Frame(12);
 		Assert.False(UltimateController.mapUp);
-		Assert.Equal(5f, cam.position.y);
+		Assert.Equal(40f, cam.position.y);
+		Assert.Equal(10f, cam.eulerAngles.x, 3);
 		Camera.main.enabled = false;
 		Stick = Vector2.zero;
 		Make<UltimateController>().gameObject.AddComponent<CharacterController>();
@@ -175,9 +183,9 @@ public class PlayerTests : SceneTest {
 		f.gameObject.AddComponent<Camera>();
 		f.target.position = new Vector3(3, 0, 10);
 		Frame();
-		Assert.InRange(f.transform.position.z, 0.01f, 9.99f);
+		Assert.InRange(f.transform.position.x, 0.01f, 2.99f);
 		StandIn.Seconds(3);
-		Near(f.target.position, f.transform.position, 0.01f);
+		Near(new Vector3(3, 0, 0), f.transform.position, 0.01f);
 		UltimateController.mapUp = true;
 		Vector3 at = f.transform.position;
 		f.target.position = Vector3.zero;
@@ -334,8 +342,11 @@ public class PlayerTests : SceneTest {
 		Assert.Equal(v, src.volume);
 		Assert.Equal(new[] { a, b }, src.played.Skip(1));
 		f.enabled = false;
-		f.Fade(a, 1f, true);
+		f.Fade(a, 0.3f, true);
 		Assert.True(src.clip == a && !src.isPlaying && !src.enabled);
+		f.enabled = true;
+		StandIn.Seconds(1);
+		Assert.Equal(0.3f, src.volume);
 	}
 
 	[Fact]

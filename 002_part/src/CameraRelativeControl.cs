@@ -54,8 +54,8 @@ public partial class CameraRelativeControl : MonoBehaviour
 		velocity.y += Physics.gravity.y * Time.deltaTime;
         movement2 += velocity;
         // This adds a constant downward push, so each Move touches the floor and isGrounded stays
-        // true while standing.
-        movement2 += Physics.gravity;
+        // true while standing. It is left out while a jump rises, which it would outweigh.
+        if (velocity.y <= 0) movement2 += Physics.gravity;
         // This converts per-second values into this frame's step. At 4.5 speed and 60 fps, that is
         // about 0.075 units.
         movement2 *= Time.deltaTime;

@@ -34,6 +34,7 @@ public class EndTimer2 : MonoBehaviour {
     int levelNumberID;
     string levelNumberIDstring;
     private bool isLoggedToFB;
+    private bool finished;
 
     void Start()
     {
@@ -55,8 +56,9 @@ public class EndTimer2 : MonoBehaviour {
 
     void OnTriggerEnter(Collider collision)
     {
-        if (collision.gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Player" && !finished)
         {
+            finished = true;
             // The timer is disabled before its points are read, so the score taken here is the
             // value at the moment of finishing.
             script2.enabled = false;
@@ -76,7 +78,7 @@ public class EndTimer2 : MonoBehaviour {
             onscreenGuiMap.SetActive(false);
 
             // Running totals are kept by adding this level's static counters to the stored value,
-            // so every pass through this trigger adds again.
+            // once, on the first pass through this trigger.
             PlayerPrefs.SetInt("SaveTotalScore", GUI_Controller.score + PlayerPrefs.GetInt("SaveTotalScore"));
             PlayerPrefs.SetInt("SaveTotalScoreMushrooms", GUI_Controller.scoreMushrooms + PlayerPrefs.GetInt("SaveTotalScoreMushrooms"));
             

@@ -160,8 +160,9 @@ public class EnemySight : MonoBehaviour
 			}
 			else
 			{
-				// For a dead enemy, the shared static flag is cleared and the camera reset is
-				// delayed 0.2 s. Another enemy can set the flag again in that window.
+				// For a dead enemy, its sight and the shared static flag are cleared and the camera
+				// reset is delayed 0.2 s. Another enemy can set the flag again in that window.
+				isMazeVisible = false;
 				isSomeTulsgornActive = false;
 				StartCoroutine(CameraDefaultAfterFight());
 			}

@@ -82,6 +82,8 @@ public class FadingAudioSource : MonoBehaviour {
 	void FadeToNextClip(){
 		audioSource.clip = nextClip;
 		audioSource.loop = nextClipLoop;
+		// Fading in only raises the volume, so a quieter clip starts at its own volume.
+		audioSource.volume = Mathf.Min(audioSource.volume, nextClipVolume);
 		fadeState 		 = FadeState.FadingIn;
 
 		if (audioSource.enabled) audioSource.Play();

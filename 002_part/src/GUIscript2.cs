@@ -1391,7 +1391,7 @@ public class GUIscript2 : MonoBehaviour
 	//========================================================================================
 	public void PauseGame()
 	{
-		// The fade-in steps by scaled Time.deltaTime, so it needs timeScale above 0.
+		// The fade-in steps by unscaled time, so it also shows while timeScale is 0.
 		// PauseAfterFadeIn sets timeScale to 0 only once alpha reaches 1. At speed 4 that takes
 		// about 0.25 s.
 		StartCoroutine(AlphaChange(4f));
@@ -1470,7 +1470,7 @@ public class GUIscript2 : MonoBehaviour
 		// The speed parameter hides the speed field; the value passed in is the one used.
 		while (fadeCanvasGroup.alpha < 1)
 		{
-		    fadeCanvasGroup.alpha += speed * Time.deltaTime;
+		    fadeCanvasGroup.alpha += speed * Time.unscaledDeltaTime;
 		    yield return null;
 		}
 	}

@@ -202,14 +202,14 @@ public class ShootEnemy : MonoBehaviour {
 	{
 		if (other.gameObject.tag == "projectile") {
 			if (countTaps <= numberOfShots_howitzer && enemyKilled == false) {
-				Shoot_Howitzer ();
+				Shoot_Howitzer (other);
 				_musicSwitcher.SendMessage ("AudioHowitzerBoom");
 				HitEnemy ();
 				EnemyCharacterAnim.SendMessage ("Tulsgorn_Change_Healthbar");
 			} else if (countTaps > numberOfShots_howitzer && enemyKilled == false){
 				_musicSwitcher.SendMessage ("AudioHowitzerBoom");
 				enemyKilled = true;
-				Shoot_Howitzer ();
+				Shoot_Howitzer (other);
 				EnemyCharacterAnim.SendMessage ("Tulsgorn_Change_Healthbar");
 				StartCoroutine (EnemyHitGround ());
 			}
@@ -250,13 +250,13 @@ public class ShootEnemy : MonoBehaviour {
 		EnemyCharacterAnim.SendMessage ("Tulsgorn_Change_Healthbar");
 	}
 
-	void Shoot_Howitzer () {
+	void Shoot_Howitzer (Collider shell) {
 		explosion_Howitzer.SetActive (true);
 		bulletImpact.SetActive (false);
 		smoke_Howitzer.SetActive (true);
 		bulletImpact.SetActive (true);
-		// Removes the shell held in shot, which is the most recently launched one.
-		Destroy (shot.gameObject);
+		// Removes the shell that arrived; others may still be in flight.
+		Destroy (shell.gameObject);
 	}
 
 	/// <summary>

@@ -190,10 +190,10 @@ public class UltimateController : MonoBehaviour {
         //gravity
         velocity.y += Physics.gravity.y * Time.deltaTime;
         // velocity holds accumulated gravity and jump speed and is cleared on landing.
-        // Physics.gravity is also added each step as a constant push down, then the whole vector
-        // is scaled by deltaTime.
+        // Physics.gravity is also added each step as a constant push down, except while a jump
+        // rises, then the whole vector is scaled by deltaTime.
         movement2 += velocity;
-        movement2 += Physics.gravity;
+        if (velocity.y <= 0) movement2 += Physics.gravity;
         movement2 *= Time.deltaTime;
         character.Move(movement2);
         if (character.isGrounded)
@@ -271,7 +271,8 @@ public class UltimateController : MonoBehaviour {
 
     /// <summary>
     /// Raises the camera to camHeight and a pitch of 90 at 500 units per second, or returns it to
-    /// the saved pitch and height. Both ends use exact equality, which MoveTowards reaches.
+    /// the saved pitch and height. Each end waits for both, by the exact equality that MoveTowards
+    /// reaches.
     /// </summary>
     public void MapEnable()
     {
@@ -283,10 +284,12 @@ public class UltimateController : MonoBehaviour {
                 Vector3 target5 = new Vector3(90f, mainCamera.eulerAngles.y, mainCamera.eulerAngles.z);
                 Vector3 target7 = new Vector3(mainCamera.position.x, camHeight, mainCamera.position.z);
 
-                mainCamera.eulerAngles = Vector3.MoveTowards(mainCamera.eulerAngles, target5, step4);
+                Vector3 angles5 = Vector3.MoveTowards(mainCamera.eulerAngles, target5, step4);
+                mainCamera.eulerAngles = angles5;
                 mainCamera.transform.position = Vector3.MoveTowards(mainCamera.position, target7, step4);
-                // Compares against 70 directly, so this value must match camHeight.
-                if (mainCamera.position.y == 70f)
+                // Compares against 70 directly, so this value must match camHeight. The pitch is
+                // compared as set, since reading it back at 90 is not exact.
+                if (mainCamera.position.y == 70f && angles5 == target5)
                 {
                     mapUp = true;
                     isTurningMap = false;
@@ -298,9 +301,10 @@ public class UltimateController : MonoBehaviour {
                 Vector3 target5 = new Vector3(saveCamXrot, mainCamera.eulerAngles.y, mainCamera.eulerAngles.z);
                 Vector3 target7 = new Vector3(mainCamera.position.x, saveCamYpos, mainCamera.position.z);
 
-                mainCamera.eulerAngles = Vector3.MoveTowards(mainCamera.eulerAngles, target5, step4);
+                Vector3 angles5 = Vector3.MoveTowards(mainCamera.eulerAngles, target5, step4);
+                mainCamera.eulerAngles = angles5;
                 mainCamera.position = Vector3.MoveTowards(mainCamera.position, target7, step4);
-                if (mainCamera.position.y == saveCamYpos)
+                if (mainCamera.position.y == saveCamYpos && angles5 == target5)
                 {
                     mapUp = false;
                     isTurningMap = false;

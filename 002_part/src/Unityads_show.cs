@@ -85,9 +85,7 @@ public class Unityads_show : MonoBehaviour{
         }
         else
         {
-            // Flags are cleared only when a reward is granted, so after a skipped or failed ad
-            // they stay set for the next finished one. Monster1 and Mazey both lead to
-            // TryToUnlock.
+            // Monster1 and Mazey both lead to TryToUnlock.
             if(watchVidMonster1 == true)
             {
                 _ImageDisplayXYVertical.TryToUnlock();
@@ -133,6 +131,8 @@ public class Unityads_show : MonoBehaviour{
                 Debug.LogError("The ad failed to be shown.");
                 break;
         }
+        // A reward asked for before a skipped or failed ad is not carried to the next one.
+        watchVidMonster1 = watchVidMazey = watchVidDailyVideo = false;
     }
 
     public void WatchVid_Monster1()

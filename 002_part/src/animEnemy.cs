@@ -200,7 +200,7 @@ public class animEnemy : MonoBehaviour {
 		anim.CrossFade("climbPullUp", 0.3f, PlayMode.StopAll);
 
 		// wait before enemy has climbed
-		yield return new WaitForSeconds (anim.clip.length);
+		yield return new WaitForSeconds (anim ["climbPullUp"].length);
 
 		// update movespeed value before moving via climb mechanics
 		_EnemySight.UpdateMoveForClimb ();
@@ -235,11 +235,12 @@ public class animEnemy : MonoBehaviour {
 		if (_EnemySight.isARKHAN || _EnemySight.isTULSGORN) {
 			// enemies don;t play random falling animations if they are on the floor
 			if (!isOnFloor) {
+				// random hit animation, picked first so enemyDelayHit waits for its length
+				randomNumber = Random.Range (0, animationList_Hit.Length);
+
 				//delay in firing from an enemy until hit animation has come to an end
 				StartCoroutine (enemyDelayHit ());
 
-				// random hit animation
-				randomNumber = Random.Range (0, animationList_Hit.Length);
 				// A crossfade enables the clip at once, so the check below sees hitTheFloorFront
 				// in this same call when it was just picked.
 				anim.CrossFade (animationList_Hit [randomNumber], 0.2f, PlayMode.StopAll);
@@ -265,6 +266,9 @@ public class animEnemy : MonoBehaviour {
 		// boss and pirates - the ground animation for boss and pirates no time to develop. they just stop and nothing happens
 		else {
 
+			// random hit animation for pirates and boss
+			randomNumber = Random.Range (0, animationList_Hit_PIRATEBOSS.Length);
+
 			//delay in firing from an enemy if enemy is not boss
 			if (!_EnemySight.isBOSS) {
 				// The boss never runs enemyDelayHit, so enemyHitted stays false for it and its
@@ -272,8 +276,6 @@ public class animEnemy : MonoBehaviour {
 				StartCoroutine (enemyDelayHit ());
 			}
 
-			// random hit animation for pirates and boss
-			randomNumber = Random.Range (0, animationList_Hit_PIRATEBOSS.Length);
 			// randomNumber now indexes the three-clip list, which is the list enemyDelayHit reads
 			// for these types.
 			anim.CrossFade (animationList_Hit_PIRATEBOSS [randomNumber], 0.3f, PlayMode.StopAll);
