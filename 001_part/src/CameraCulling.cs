@@ -4,8 +4,6 @@ using System;
 
 [System.Serializable]
 public class CameraCulling : MonoBehaviour {
-	public CameraCulling() {
-	}
 	public virtual void Start() {
 		// Unity expects one entry per layer; zero keeps the camera's far plane for that layer.
 		float[] distances = new float[32];
@@ -15,7 +13,5 @@ public class CameraCulling : MonoBehaviour {
 		distances[24] = (float)45;
 		distances[25] = (float)65;
 		((Component)(this)).GetComponent<Camera>().layerCullDistances = distances;
-	}
-	public virtual void Main() {
 	}
 }

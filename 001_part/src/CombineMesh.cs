@@ -6,8 +6,6 @@ using System;
 [RequireComponent(typeof(MeshFilter))]
 [RequireComponent(typeof(MeshRenderer))]
 public class CombineMesh : MonoBehaviour {
-	public CombineMesh() {
-	}
 	public virtual void Start() {
 		// GetComponentsInChildren includes this object's own MeshFilter, so its mesh joins the
 		// merge.
@@ -23,7 +21,5 @@ public class CombineMesh : MonoBehaviour {
 		((Component)(((Component)(this)).transform)).GetComponent<MeshFilter>().mesh = new Mesh();
 		((Component)(((Component)(this)).transform)).GetComponent<MeshFilter>().mesh.CombineMeshes(combine);
 		((Component)(((Component)(this)).transform)).gameObject.active = true;
-	}
-	public virtual void Main() {
 	}
 }

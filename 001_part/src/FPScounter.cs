@@ -36,6 +36,4 @@ public class FPScounter : MonoBehaviour {
 			frames = 0;
 		}
 	}
-	public virtual void Main() {
-	}
 }

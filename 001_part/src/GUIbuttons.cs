@@ -7,14 +7,10 @@ using System;
 /// </summary>
 [System.Serializable]
 public class GUIbuttons : MonoBehaviour {
-	public GUIbuttons() {
-	}
 	public virtual void Start() {
 	}
 	public virtual void Update() {
 	}
 	public virtual void OnGUI() {
-	}
-	public virtual void Main() {
 	}
 }

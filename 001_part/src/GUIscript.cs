@@ -60,6 +60,4 @@ public class GUIscript : MonoBehaviour {
 			}
 		}
 	}
-	public virtual void Main() {
-	}
 }

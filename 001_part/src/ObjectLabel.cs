@@ -149,7 +149,4 @@ this.GetComponent<GUIText>().fontSize = 104;
 else if (Screen.width == 1024 && Screen.height <= 768 && Screen.height >= 500)
 this.GetComponent<GUIText>().fontSize = 50;
 }
-public virtual void Main()
-{
-}
 }

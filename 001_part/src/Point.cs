@@ -1,16 +1,10 @@
 using System;
 using UnityEngine;
 
-[Serializable]
-public class Point : MonoBehaviour
-{
 /// <summary>
 /// Carries no state or logic. wrongwaytrigger switches this component on.
 /// </summary>
-public Point()
+[Serializable]
+public class Point : MonoBehaviour
 {
-}
-public virtual void Main()
-{
-}
 }

@@ -13,9 +13,6 @@ public Texture StarGold0;
 public Texture StarGold1;
 public Texture StarGold2;
 public Texture StarGold3;
-public StarRating()
-{
-}
 
 public virtual void Start()
 {
@@ -136,8 +133,5 @@ this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold3;
 else if(HLevelScore7 == 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
 }
-}
-public virtual void Main()
-{
 }
 }

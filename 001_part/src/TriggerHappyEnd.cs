@@ -5,9 +5,6 @@ using UnityEngine;
 public class TriggerHappyEnd : MonoBehaviour
 {
 public bool HappyEndingStart;
-public TriggerHappyEnd()
-{
-}
 public virtual void Start()
 {
 }
@@ -17,8 +14,5 @@ public virtual void Start()
 public virtual void OnTriggerEnter(UnityEngine.Collider collision)
 {
 this.HappyEndingStart = true;
-}
-public virtual void Main()
-{
 }
 }

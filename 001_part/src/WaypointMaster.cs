@@ -1,16 +1,10 @@
 using System;
 using UnityEngine;
 
-[Serializable]
-public class WaypointMaster : MonoBehaviour
-{
 /// <summary>
 /// Has no fields or logic, so attaching it changes nothing at runtime.
 /// </summary>
-public WaypointMaster()
+[Serializable]
+public class WaypointMaster : MonoBehaviour
 {
-}
-public virtual void Main()
-{
-}
 }

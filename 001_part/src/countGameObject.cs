@@ -4,13 +4,9 @@ using System;
 
 [System.Serializable]
 public class countGameObject : MonoBehaviour {
-	public countGameObject() {
-	}
 	public virtual void Start() {
 		// Counts only active objects tagged "gem_red" at scene start; later gems are not counted.
 		int numbergems = ((System.Array)(GameObject.FindGameObjectsWithTag("gem_red"))).Length;
 		Debug.Log(RuntimeServices.op_Addition("Gems number: ", (object)numbergems));
-	}
-	public virtual void Main() {
 	}
 }

@@ -6,8 +6,6 @@ using UnityObject = UnityEngine.Object;
 [System.Serializable]
 public class fall : MonoBehaviour {
 	public Transform spawnPoint;
-	public fall() {
-	}
 	public virtual void Start() {
 	}
 	public virtual void Update() {
@@ -18,7 +16,5 @@ public class fall : MonoBehaviour {
 			((Component)(collidingObject)).gameObject.transform.position = ((Component)(spawnPoint)).transform.position;
 			((Component)(collidingObject)).gameObject.transform.rotation = ((Component)(spawnPoint)).transform.rotation;
 		}
-	}
-	public virtual void Main() {
 	}
 }

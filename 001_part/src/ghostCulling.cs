@@ -6,8 +6,6 @@ using System;
 public class ghostCulling : MonoBehaviour {
 	public bool CullingGhost;
 	public Renderer GhostForCulling;
-	public ghostCulling() {
-	}
 	/// <summary>
 	/// Fires from this object's own renderer visibility, which drives the ghost renderer.
 	/// </summary>
@@ -27,7 +25,5 @@ public class ghostCulling : MonoBehaviour {
 			GhostForCulling.enabled = false;
 			Debug.Log("inVISIBLE ghost");
 		}
-	}
-	public virtual void Main() {
 	}
 }

@@ -5,12 +5,8 @@ using UnityObject = UnityEngine.Object;
 
 [System.Serializable]
 public class godsray : MonoBehaviour {
-	public godsray() {
-	}
 	public virtual void OnTriggerEnter(Collider other) {
 		// Any trigger entry, whatever the collider, destroys this object.
 		UnityObject.Destroy(((UnityObject)(((Component)(this)).gameObject)));
-	}
-	public virtual void Main() {
 	}
 }

@@ -6,13 +6,9 @@ using System;
 public class introtexture : MonoBehaviour {
 	private GUITexture introTex;
 	public Texture2D bigTexture;
-	public introtexture() {
-	}
 	public virtual void Start() {
 		introTex = ((GUITexture)(((Component)(this)).GetComponent(typeof(GUITexture))));
 		// Inset scales with the screen: at 1280×720 it is x −149.9, y 150, 767.8 wide, 384 high.
 		introTex.pixelInset = new Rect((-1) * (Screen.width / 8.54f), Screen.height / 4.8f, Screen.width / 1.667f, Screen.height / 1.875f);
-	}
-	public virtual void Main() {
 	}
 }

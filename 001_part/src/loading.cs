@@ -3,12 +3,8 @@ using Boo.Lang.Runtime;
 using System;
 
 /// <summary>
-/// Component with no behaviour; Main and the constructor do nothing when attached.
+/// Component with no behaviour; it does nothing when attached.
 /// </summary>
 [System.Serializable]
 public class loading : MonoBehaviour {
-	public loading() {
-	}
-	public virtual void Main() {
-	}
 }

@@ -7,12 +7,8 @@ using System;
 /// </summary>
 [System.Serializable]
 public class mapCamera : MonoBehaviour {
-	public mapCamera() {
-	}
 	public virtual void Start() {
 	}
 	public virtual void Update() {
-	}
-	public virtual void Main() {
 	}
 }

@@ -7,10 +7,4 @@ using UnityEngine;
 [Serializable]
 public class rayCast : MonoBehaviour
 {
-public rayCast()
-{
-}
-public virtual void Main()
-{
-}
 }

@@ -4,15 +4,9 @@ using UnityEngine;
 [Serializable]
 public class rotateGemAchv : MonoBehaviour
 {
-public rotateGemAchv()
-{
-}
 public virtual void Update()
 {
 // Spins 20 degrees per second about the local Z axis, independent of frame rate.
 this.transform.Rotate(UnityEngine.Vector3.forward * UnityEngine.Time.deltaTime * 20, UnityEngine.Space.Self);
-}
-public virtual void Main()
-{
 }
 }

@@ -4,9 +4,6 @@ using UnityEngine;
 [Serializable]
 public class wrongwaytrigger : MonoBehaviour
 {
-public wrongwaytrigger()
-{
-}
 /// <summary>
 /// Any collider entering enables the Point on this object. This throws if no Point is attached, and
 /// nothing here disables it.
@@ -14,8 +11,5 @@ public wrongwaytrigger()
 public virtual void OnTriggerEnter(UnityEngine.Collider collision)
 {
 ((Behaviour)((Point)this.gameObject.GetComponent(typeof(Point)))).enabled = true;
-}
-public virtual void Main()
-{
 }
 }
