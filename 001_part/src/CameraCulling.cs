@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 
 [System.Serializable]
@@ -8,10 +7,10 @@ public class CameraCulling : MonoBehaviour {
 		// Unity expects one entry per layer; zero keeps the camera's far plane for that layer.
 		float[] distances = new float[32];
 		// Layers 22 to 25 get growing cull distances: 20, 30, 45, 65.
-		distances[22] = (float)20;
-		distances[23] = (float)30;
-		distances[24] = (float)45;
-		distances[25] = (float)65;
-		((Component)(this)).GetComponent<Camera>().layerCullDistances = distances;
+		distances[22] = 20;
+		distances[23] = 30;
+		distances[24] = 45;
+		distances[25] = 65;
+		GetComponent<Camera>().layerCullDistances = distances;
 	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 
 [System.Serializable]
@@ -9,17 +8,17 @@ public class CombineMesh : MonoBehaviour {
 	public virtual void Start() {
 		// GetComponentsInChildren includes this object's own MeshFilter, so its mesh joins the
 		// merge.
-		MeshFilter[] filters = (MeshFilter[])((Component)(this)).GetComponentsInChildren(typeof(MeshFilter));
+		MeshFilter[] filters = GetComponentsInChildren<MeshFilter>();
 		CombineInstance[] combine = new CombineInstance[filters.Length];
-		for (int i = 0; (i < filters.Length); i = (i + 1)) {
+		for (int i = 0; i < filters.Length; i++) {
 			combine[i].mesh = filters[i].sharedMesh;
 			// World matrices place each part where it stood, so the merged mesh keeps the scene
 			// layout.
-			combine[i].transform = ((Component)(filters[i])).transform.localToWorldMatrix;
-			((Component)(filters[i])).gameObject.active = false;
+			combine[i].transform = filters[i].transform.localToWorldMatrix;
+			filters[i].gameObject.active = false;
 		}
-		((Component)(((Component)(this)).transform)).GetComponent<MeshFilter>().mesh = new Mesh();
-		((Component)(((Component)(this)).transform)).GetComponent<MeshFilter>().mesh.CombineMeshes(combine);
-		((Component)(((Component)(this)).transform)).gameObject.active = true;
+		GetComponent<MeshFilter>().mesh = new Mesh();
+		GetComponent<MeshFilter>().mesh.CombineMeshes(combine);
+		gameObject.active = true;
 	}
 }

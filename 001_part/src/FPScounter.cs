@@ -1,7 +1,5 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
-using UnityObject = UnityEngine.Object;
 
 [System.Serializable]
 public class FPScounter : MonoBehaviour {
@@ -14,22 +12,22 @@ public class FPScounter : MonoBehaviour {
 	}
 	public virtual void Start() {
 		// Without a GUIText there is nowhere to write, so the script disables itself.
-		if (!((bool)(((UnityObject)(((Component)(this)).GetComponent<GUIText>()))))) {
+		if (!GetComponent<GUIText>()) {
 			print("FramesPerSecond needs a GUIText component!");
-			((Behaviour)(this)).enabled = false;
+			enabled = false;
 		}
 		else {
 			timeleft = this.updateInterval;
 		}
 	}
 	public virtual void Update() {
-		timeleft = (timeleft - Time.deltaTime);
+		timeleft -= Time.deltaTime;
 		// Sums per-frame rates scaled by timeScale; at timeScale 0 the sum stays zero.
-		accum = (accum + (Time.timeScale / Time.deltaTime));
+		accum += Time.timeScale / Time.deltaTime;
 		frames++;
 		// Averages after each interval: frames at 60, 62, 58 fps show "60.00".
-		if (!((timeleft > 0))) {
-			((Component)(this)).GetComponent<GUIText>().text = RuntimeServices.op_Addition(string.Empty, (accum / frames).ToString("f2"));
+		if (timeleft <= 0) {
+			GetComponent<GUIText>().text = (accum / frames).ToString("f2");
 			timeleft = this.updateInterval;
 			// Resetting all three starts a fresh averaging window.
 			accum = 0f;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 
 [System.Serializable]
@@ -25,14 +24,14 @@ public class GUIscript : MonoBehaviour {
 	}
 	public virtual void OnGUI() {
 		if (infoscreen) {
-			GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), infoTexture, ScaleMode.ScaleAndCrop, true, 0);
+			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), infoTexture, ScaleMode.ScaleAndCrop, true, 0);
 		}
 		// Alpha set here fades both buttons; the info texture above draws before it.
 		GUI.color = new Color(1f, 1f, 1f, alpha);
-		if (GUI.Button(new Rect((float)10, (float)10, (float)50, (float)50), "Choose level")) {
+		if (GUI.Button(new Rect(10, 10, 50, 50), "Choose level")) {
 			Debug.Log("Clicked the button with an image");
 		}
-		if (GUI.Button(new Rect((float)10, (float)70, (float)50, (float)30), "Click")) {
+		if (GUI.Button(new Rect(10, 70, 50, 30), "Click")) {
 			Debug.Log("Clicked the button with text");
 		}
 	}
@@ -41,17 +40,17 @@ public class GUIscript : MonoBehaviour {
 			// Only the first touch starting this frame is read; moves and other fingers are
 			// ignored.
 			if (Input.GetTouch(0).phase == TouchPhase.Began) {
-				Vector2 vector = Input.GetTouch(0).position;
+				Vector2 touchPosition = Input.GetTouch(0).position;
 				// The greeting plays once, since infoscreen stays false afterwards; it needs an
 				// AudioSource.
-				if (touchinfoZone.Contains(vector) && infoscreen) {
+				if (touchinfoZone.Contains(touchPosition) && infoscreen) {
 					infoscreen = false;
-					((Component)(this)).GetComponent<AudioSource>().clip = hello;
-					((Component)(this)).GetComponent<AudioSource>().Play();
+					GetComponent<AudioSource>().clip = hello;
+					GetComponent<AudioSource>().Play();
 				}
 				// Touches inside touchZone2 brighten the buttons to 0.4; touches elsewhere drop
 				// them to 0.2.
-				if (touchZone2.Contains(vector)) {
+				if (touchZone2.Contains(touchPosition)) {
 					alpha = 0.4f;
 				}
 				else {

@@ -121,10 +121,10 @@ if (this.clampToScreen)
 var relativePosition = this.camTransform.InverseTransformPoint(this.target.position + this.offset);
 // Forcing depth to at least 1 keeps a target behind the camera projecting in front of it, so the
 // clamped label is not mirrored. For example, z = -5 becomes 1.
-relativePosition.z = UnityEngine.Mathf.Max(relativePosition.z, 1.0f);
+relativePosition.z = Mathf.Max(relativePosition.z, 1.0f);
 this.thisTransform.position = this.cam.WorldToViewportPoint(this.camTransform.TransformPoint(relativePosition));
 // Clamping is in viewport units. With 0.05, x and y stay between 0.05 and 0.95.
-this.thisTransform.position = new UnityEngine.Vector3(UnityEngine.Mathf.Clamp(this.thisTransform.position.x, this.clampBorderSize, 1.0f - this.clampBorderSize), UnityEngine.Mathf.Clamp(this.thisTransform.position.y, this.clampBorderSize, 1.0f - this.clampBorderSize), this.thisTransform.position.z);
+this.thisTransform.position = new Vector3(Mathf.Clamp(this.thisTransform.position.x, this.clampBorderSize, 1.0f - this.clampBorderSize), Mathf.Clamp(this.thisTransform.position.y, this.clampBorderSize, 1.0f - this.clampBorderSize), this.thisTransform.position.z);
 }
 else
 {

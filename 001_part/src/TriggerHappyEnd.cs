@@ -11,7 +11,7 @@ public virtual void Start()
 /// <summary>
 /// Any collider entering sets the flag, and nothing here ever clears it.
 /// </summary>
-public virtual void OnTriggerEnter(UnityEngine.Collider collision)
+public virtual void OnTriggerEnter(Collider collision)
 {
 this.HappyEndingStart = true;
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 
 [System.Serializable]
@@ -9,6 +8,8 @@ public class arrow_0 : MonoBehaviour {
 	/// Only colliders tagged "Player" hide the arrow object; other tags are ignored.
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider collision) {
-		if (((Component)(collision)).gameObject.tag == "Player")             (this.arrow).SetActive(false);
+		if (collision.gameObject.tag == "Player") {
+			arrow.SetActive(false);
+		}
 	}
 }

@@ -1,12 +1,11 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 
 [System.Serializable]
 public class countGameObject : MonoBehaviour {
 	public virtual void Start() {
 		// Counts only active objects tagged "gem_red" at scene start; later gems are not counted.
-		int numbergems = ((System.Array)(GameObject.FindGameObjectsWithTag("gem_red"))).Length;
-		Debug.Log(RuntimeServices.op_Addition("Gems number: ", (object)numbergems));
+		int numbergems = GameObject.FindGameObjectsWithTag("gem_red").Length;
+		Debug.Log("Gems number: " + numbergems);
 	}
 }

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
-using UnityObject = UnityEngine.Object;
 
 [System.Serializable]
 public class fall : MonoBehaviour {
@@ -12,9 +10,9 @@ public class fall : MonoBehaviour {
 	}
 	public virtual void OnTriggerEnter(Collider collidingObject) {
 		// Matches by object name "Player", not by tag, unlike arrow_0.
-		if (((UnityObject)(((Component)(collidingObject)).gameObject)).name == "Player") {
-			((Component)(collidingObject)).gameObject.transform.position = ((Component)(spawnPoint)).transform.position;
-			((Component)(collidingObject)).gameObject.transform.rotation = ((Component)(spawnPoint)).transform.rotation;
+		if (collidingObject.gameObject.name == "Player") {
+			collidingObject.transform.position = spawnPoint.position;
+			collidingObject.transform.rotation = spawnPoint.rotation;
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 
 [System.Serializable]
@@ -7,8 +6,8 @@ public class introtexture : MonoBehaviour {
 	private GUITexture introTex;
 	public Texture2D bigTexture;
 	public virtual void Start() {
-		introTex = ((GUITexture)(((Component)(this)).GetComponent(typeof(GUITexture))));
+		introTex = GetComponent<GUITexture>();
 		// Inset scales with the screen: at 1280×720 it is x −149.9, y 150, 767.8 wide, 384 high.
-		introTex.pixelInset = new Rect((-1) * (Screen.width / 8.54f), Screen.height / 4.8f, Screen.width / 1.667f, Screen.height / 1.875f);
+		introTex.pixelInset = new Rect(-(Screen.width / 8.54f), Screen.height / 4.8f, Screen.width / 1.667f, Screen.height / 1.875f);
 	}
 }

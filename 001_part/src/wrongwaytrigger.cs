@@ -8,8 +8,8 @@ public class wrongwaytrigger : MonoBehaviour
 /// Any collider entering enables the Point on this object. This throws if no Point is attached, and
 /// nothing here disables it.
 /// </summary>
-public virtual void OnTriggerEnter(UnityEngine.Collider collision)
+public virtual void OnTriggerEnter(Collider collision)
 {
-((Behaviour)((Point)this.gameObject.GetComponent(typeof(Point)))).enabled = true;
+this.GetComponent<Point>().enabled = true;
 }
 }
