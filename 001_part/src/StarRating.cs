@@ -38,11 +38,11 @@ if(this.gameObject.name == "L1")
 // 150 gives StarGold3, and exactly 0 gives StarGold0. For example, 200 gives StarGold2 and 150
 // gives StarGold3. Larger values give the lower-numbered texture. A negative score matches no band
 // and leaves the texture unchanged.
-if(!(HLevelScore0 < 270))
+if(HLevelScore0 >= 270)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold1;
-else if( (!(HLevelScore0 <= 150)) && !(HLevelScore0 >= 270))
+else if(HLevelScore0 > 150 && HLevelScore0 < 270)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold2;
-else if((!(HLevelScore0 > 150)) && !(HLevelScore0 <= 0))
+else if(HLevelScore0 <= 150 && HLevelScore0 > 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold3;
 else if(HLevelScore0 == 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
@@ -51,11 +51,11 @@ this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
 if(this.gameObject.name == "L2")
 {
 // Same band layout with 210 and 300. L3 uses identical limits.
-if(!(HLevelScore1 < 300))
+if(HLevelScore1 >= 300)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold1;
-else if((!(HLevelScore1 <= 210)) && !(HLevelScore1 >= 300))
+else if(HLevelScore1 > 210 && HLevelScore1 < 300)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold2;
-else if((!(HLevelScore1 > 210)) && !(HLevelScore1 <= 0))
+else if(HLevelScore1 <= 210 && HLevelScore1 > 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold3;
 else if(HLevelScore1 == 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
@@ -63,11 +63,11 @@ this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
 
 if(this.gameObject.name == "L3")
 {
-if(!(HLevelScore2 < 300))
+if(HLevelScore2 >= 300)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold1;
-else if((!(HLevelScore2 <= 210)) && !(HLevelScore2 >= 300))
+else if(HLevelScore2 > 210 && HLevelScore2 < 300)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold2;
-else if((!(HLevelScore2 > 210)) && !(HLevelScore2 <= 0))
+else if(HLevelScore2 <= 210 && HLevelScore2 > 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold3;
 else if(HLevelScore2 == 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
@@ -76,11 +76,11 @@ this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
 if(this.gameObject.name == "L4")
 {
 // Limits 240 and 420, shared with L8.
-if(!(HLevelScore3 < 420))
+if(HLevelScore3 >= 420)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold1;
-else if((!(HLevelScore3 <= 240)) && !(HLevelScore3 >= 420))
+else if(HLevelScore3 > 240 && HLevelScore3 < 420)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold2;
-else if((!(HLevelScore3 > 240)) && !(HLevelScore3 <= 0))
+else if(HLevelScore3 <= 240 && HLevelScore3 > 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold3;
 else if(HLevelScore3 == 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
@@ -88,11 +88,11 @@ this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
 
 if(this.gameObject.name == "L5")
 {
-if(!(HLevelScore4 < 510))
+if(HLevelScore4 >= 510)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold1;
-else if((!(HLevelScore4 <= 360)) && !(HLevelScore4 >= 510))
+else if(HLevelScore4 > 360 && HLevelScore4 < 510)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold2;
-else if((!(HLevelScore4 > 360)) && !(HLevelScore4 <= 0))
+else if(HLevelScore4 <= 360 && HLevelScore4 > 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold3;
 else if(HLevelScore4 == 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
@@ -100,11 +100,11 @@ this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
 
 if(this.gameObject.name == "L6")
 {
-if(!(HLevelScore5 < 570))
+if(HLevelScore5 >= 570)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold1;
-else if((!(HLevelScore5 <= 390)) && !(HLevelScore5 >= 570))
+else if(HLevelScore5 > 390 && HLevelScore5 < 570)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold2;
-else if((!(HLevelScore5 > 390)) && !(HLevelScore5 <= 0))
+else if(HLevelScore5 <= 390 && HLevelScore5 > 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold3;
 else if(HLevelScore5 == 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
@@ -112,11 +112,11 @@ this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
 
 if(this.gameObject.name == "L7")
 {
-if(!(HLevelScore6 < 810))
+if(HLevelScore6 >= 810)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold1;
-else if((!(HLevelScore6 <= 570)) && !(HLevelScore6 >= 810))
+else if(HLevelScore6 > 570 && HLevelScore6 < 810)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold2;
-else if((!(HLevelScore6 > 570)) && !(HLevelScore6 <= 0))
+else if(HLevelScore6 <= 570 && HLevelScore6 > 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold3;
 else if(HLevelScore6 == 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
@@ -124,11 +124,11 @@ this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
 
 if(this.gameObject.name == "L8")
 {
-if(!(HLevelScore7 < 420))
+if(HLevelScore7 >= 420)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold1;
-else if((!(HLevelScore7 <= 240)) && !(HLevelScore7 >= 420))
+else if(HLevelScore7 > 240 && HLevelScore7 < 420)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold2;
-else if((!(HLevelScore7 > 240)) && !(HLevelScore7 <= 0))
+else if(HLevelScore7 <= 240 && HLevelScore7 > 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold3;
 else if(HLevelScore7 == 0)
 this.Star.GetComponent<Renderer>().material.mainTexture = this.StarGold0;
