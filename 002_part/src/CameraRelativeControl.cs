@@ -5,7 +5,8 @@ using System.Collections;
 /// Moves the player in first person, driven by touch buttons. Every Move* method does nothing
 /// unless the character is grounded.
 /// </summary>
-public partial class CameraRelativeControl : MonoBehaviour 
+[System.Serializable]
+public class CameraRelativeControl : MonoBehaviour 
 {
 	public audioFootsteps _musicSwitcherWalk;
 	public float speed = 4.5f;

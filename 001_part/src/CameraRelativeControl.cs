@@ -1,9 +1,0 @@
-using UnityEngine;
-using System;
-
-/// <summary>
-/// Component with no behaviour; it does nothing when attached.
-/// </summary>
-[System.Serializable]
-public partial class CameraRelativeControl : MonoBehaviour {
-}
