@@ -172,7 +172,7 @@ public class ShootEnemy : MonoBehaviour {
 							//----------
 							dir = projectileTarget.transform.position - shotPos.position;
 							dir = dir.normalized;
-							shot = (Rigidbody) Instantiate (projectile, shotPos.position, shotPos.rotation);
+							shot = Instantiate (projectile, shotPos.position, shotPos.rotation);
 							shot.AddForce (dir * shotForce);
 							_animHowitzer.SendMessage ("HowitzerAnimation");
 							_musicSwitcher.SendMessage ("AudioHowitzerStart");
@@ -182,7 +182,7 @@ public class ShootEnemy : MonoBehaviour {
 							//----------
 							dir = projectileTarget.transform.position - shotPos.position;
 							dir = dir.normalized;
-							shot = (Rigidbody) Instantiate (projectile, shotPos.position, shotPos.rotation);
+							shot = Instantiate (projectile, shotPos.position, shotPos.rotation);
 							shot.AddForce (dir * shotForce);
 							_animHowitzer.SendMessage ("HowitzerAnimation");
 							_musicSwitcher.SendMessage ("AudioHowitzerStart");
