@@ -287,9 +287,8 @@ public class UltimateController : MonoBehaviour {
                 Vector3 angles5 = Vector3.MoveTowards(mainCamera.eulerAngles, target5, step4);
                 mainCamera.eulerAngles = angles5;
                 mainCamera.transform.position = Vector3.MoveTowards(mainCamera.position, target7, step4);
-                // Compares against 70 directly, so this value must match camHeight. The pitch is
-                // compared as set, since reading it back at 90 is not exact.
-                if (mainCamera.position.y == 70f && angles5 == target5)
+                // The pitch is compared as set, since reading it back at 90 is not exact.
+                if (mainCamera.position.y == camHeight && angles5 == target5)
                 {
                     mapUp = true;
                     isTurningMap = false;
