@@ -86,14 +86,11 @@ public class EndTimer2 : MonoBehaviour {
             // every other level shows the plain score.
             if (levelNumberID == 3 || levelNumberID == 11){
                 PlayerPrefs.SetInt("SaveTotalScoreFlowers", GUI_Controller.scoreFlowers + PlayerPrefs.GetInt("SaveTotalScoreFlowers"));
-                string earnedValue = string.Format("+{0}", GUI_Controller.scoreFlowers);
-                earnedCoinsText.text = earnedValue;
+                earnedCoinsText.text = string.Format("+{0}", GUI_Controller.scoreFlowers);
             } else if (levelNumberID == 25 || levelNumberID == 26 || levelNumberID == 27 || levelNumberID == 32){
-                string earnedValue = string.Format("+{0}", GUI_Controller.scoreMushrooms);
-                earnedCoinsText.text = earnedValue;
+                earnedCoinsText.text = string.Format("+{0}", GUI_Controller.scoreMushrooms);
             } else {
-                string earnedValue = string.Format("+{0}", GUI_Controller.score);
-                earnedCoinsText.text = earnedValue;
+                earnedCoinsText.text = string.Format("+{0}", GUI_Controller.score);
             }
             
             LevelNumberText();
